@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using Microsoft.VisualBasic;
 
 using itpak.Solronix;
-using itpak.Solronix.Catalogue;
 
 namespace itpak
 {

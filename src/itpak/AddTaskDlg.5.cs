@@ -10,7 +10,6 @@ using FormFactory = itpak.My_Project.FormFactory;
 
 namespace itpak
 {
-    [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
 	public partial class AddTaskDlg : Form
 	{
 		/// <summary>

@@ -11,16 +11,6 @@ namespace itpak
 {
     public partial class AddTaskDlg : Form
     {
-        private System.Windows.Forms.Button button_IndividualDeviceDelete;
-
-        private System.Windows.Forms.ListView listview_IndividualDevice;
-
-        private System.Windows.Forms.ListView listview_IndividualFSW;
-
-        private System.Windows.Forms.Button button_IndividualDeviceEdit;
-
-        private System.Windows.Forms.ListView listview_IndiviMesures;
-
         private void button_IndividualDeviceEdit_Click(System.Object sender, System.EventArgs e)
         {
             if (CommonModule.CheckUSBDongle(this) == false)

@@ -653,7 +653,7 @@ namespace itpak
             {
                 //個別タスクに設定した場合、過去のExcelデータ入力設定等は破棄
                 strMsg = ResourceModule.gMessage23;
-                nRtn = CommonModule.DisplayQuestion(this, strMsg, ResourceModule.gCaption2, MsgBoxStyle.OkOnly);
+                nRtn = CommonModule.DisplayQuestion(this, strMsg, ResourceModule.gCaption2, (int)MsgBoxStyle.OkOnly);
 
                 // DisplayQuestion returns 1 for OK and 2 for No. Any other value falls through and
                 // returns false.

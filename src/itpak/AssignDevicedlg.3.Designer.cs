@@ -10,32 +10,9 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 namespace itpak
 {
-	[global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
 	public partial class AssignDevicedlg : System.Windows.Forms.Form
 	{
-		private ExComboBox combobox_DeviceList;
-		private System.Windows.Forms.Label label_DataAssign;
-		private System.Windows.Forms.TextBox textbox_AssignStart;
-		private System.Windows.Forms.TextBox textbox_AssignEnd;
-		private System.Windows.Forms.Label Label1;
-		private itpak.WPFUserControl.WpfCurveButton button_CellRangeSelect;
-		private System.Windows.Forms.ListView listview_FSWInputFunction;
-		private System.Windows.Forms.Button button_AddFSWInput;
-		private System.Windows.Forms.Button button_DeleteFSWInput;
-		private System.Windows.Forms.Label label_DeviceList;
-		private System.Windows.Forms.Label label_COMPort;
-		private System.Windows.Forms.Label label_Type;
-		private System.Windows.Forms.Label label_SerialNo;
-		private System.Windows.Forms.Button button_EditFSWInput;
-		private System.Windows.Forms.RadioButton radiobutton_String;
-		private System.Windows.Forms.RadioButton radiobutton_Data;
-		private ExComboBox comboBox_UWaveTChannelList;
-		private System.Windows.Forms.Label label_UWaveTDeviceID;
-		private System.Windows.Forms.Label Label_Channel;
-		private ExComboBox combobox_DateTimeDevice;
-		private System.Windows.Forms.Label label_DateTimeDevice;
-		private System.Windows.Forms.RadioButton radiobutton_DateTime;
-		private System.Windows.Forms.Integration.ElementHost EleHostButton_CellRangeSelect;
+
 
 		private void EditDeviceSettingdlgControl()
 		{
@@ -749,42 +726,23 @@ namespace itpak
 		}
 		#region Default Instance
 
-		private bool m_bITNEnable;
-
-		private bool m_bFSWEnable;
-
 		public void SetDeviceSettingEnabled(bool bITNEnable, bool bFSWEnable)
 		{
 			this.m_bITNEnable = bITNEnable;
 			this.m_bFSWEnable = bFSWEnable;
 		}
 
-		private bool m_bDataEdit;
-		private int m_nDataEditIndex;
-
 		public void SetAssignDeviceEditMode(bool bEdit, int nIndex)
 		{
 			this.m_bDataEdit = bEdit;
 			this.m_nDataEditIndex = nIndex;
 		}
-		private int m_nTaskType;
-		private int m_nDataAssign;
-		private int m_nDataDeviceType;
-		private string m_strCurBookName;
-
-		private string m_strCurkSheetName;
 		public void SetExcelInfo(string sBookName, string sSheetName)
 		{
 			this.m_strCurBookName = sBookName;
 			this.m_strCurkSheetName = sSheetName;
 		}
 
-		private bool m_devChange;
-
-		private List<CommonModule.USBIT_DATA> m_deviceInfo;
-		private List<CommonModule.DATETIME_DEVICEDATA> m_dateTimeDeviceInfo;
-
-		private List<CommonModule.DATETIME_DEVICEDATA> m_tempDateTimeDeviceInfo;
 		#endregion
 	}
 }

@@ -1,7 +1,6 @@
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Windows.Forms;
-using itpak.My;
 
 namespace itpak
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using itpak.Solronix;
-using ITPAK_DLL;
 using Microsoft.VisualBasic;
 using static itpak.Solronix.CommonModuleHelper;
 
@@ -13,7 +12,7 @@ namespace itpak
 		{
 			// The sender is made topmost for the dialog and reset afterwards, so it stays on top
 			// while the box is shown; an exception from Show skips the reset.
-			CommonModuleHelper.SetTopMost(true, sender);
+			CommonModuleHelper.SetTopMost(sender, true);
 			
 			int r;
 			// Only a sender whose direct base type is named Form is used as the dialog owner; a
@@ -29,7 +28,7 @@ namespace itpak
 				sender.Activate();
 				r = (int) MessageBox.Show(strMessage, strCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
-			CommonModuleHelper.SetTopMost(false, sender);
+			CommonModuleHelper.SetTopMost(sender, false);
 			return r;
 		}
 		
@@ -42,7 +41,7 @@ namespace itpak
 			
 			// Stays 0 when no branch matches, which is not a DialogResult a shown box returns.
 			int argnResult = 0;
-			CommonModuleHelper.SetTopMost(true, sender);
+			CommonModuleHelper.SetTopMost(sender, true);
 			
 			if (sender.GetType().BaseType.Name.Equals("Form"))
 			{
@@ -100,7 +99,7 @@ namespace itpak
 				}
 			
 			}
-			CommonModuleHelper.SetTopMost(false, sender);
+			CommonModuleHelper.SetTopMost(sender, false);
 			
 			return argnResult;
 		}

@@ -19,10 +19,9 @@ using System.Windows.Forms;
 using System.Windows.Controls;
 using System.Windows.Media;
 
-using itpak.Solronix.ComLogger;
+using static itpak.Solronix.ComLogger;
 using itpak;
 using System.Diagnostics.CodeAnalysis;
-using static System.Text.Encoding;
 using System.Security.Authentication;
 using Mode = itpak.Solronix.CommonModuleHelper;
 using Mod = itpak.Solronix.FormMainHelper;

@@ -3,7 +3,7 @@ namespace itpak
     using itpak.Solronix;
     using global::My.Resources;
     using itpak.SetApl_Module;
-    using itpak.SetApl_WPF.StyleResource;
+    using static itpak.SetApl_WPF.StyleResource;
     using System;
     using System.Globalization;
 

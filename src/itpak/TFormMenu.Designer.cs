@@ -10,7 +10,7 @@ namespace itpak
     using System.Timers;
     using System.Windows.Forms;
     using itpak.Solronix;
-    using itpak.Solronix.ComFactory;
+    using static itpak.Solronix.ComFactory;
     using Microsoft.VisualBasic;
     using Microsoft.VisualBasic.CompilerServices;
 

@@ -1,4 +1,4 @@
-using jaldevia.Solronix;
+using itpak.Solronix;
 using Microsoft.VisualBasic.CompilerServices;
 using My;
 using System;
@@ -8,7 +8,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
-namespace jaldevia
+namespace itpak
 {
     /// <summary>
     /// About dialog: version from the executing assembly, texts from ResourceModule, and a link
@@ -104,7 +104,7 @@ namespace jaldevia
             DateTime now = DateTime.Now;
             now.ToString("yyyy/MM/dd");
             string str1 = "";
-            FileInfo fileInfo = new FileInfo( GetAppPath() + "\\" + "jaldevia" + ".exe" );
+            FileInfo fileInfo = new FileInfo( GetAppPath() + "\\" + "itpak" + ".exe" );
                        
             fileInfo.LastWriteTime.ToString("yyyy/MM/dd");
             AssemblyName name = Assembly.GetExecutingAssembly().GetName();

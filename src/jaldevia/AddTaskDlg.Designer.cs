@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-namespace jaldevia
+namespace itpak
 {
 	public partial class AddTaskDlg : Form
 	{

@@ -1,5 +1,5 @@
-using jaldevia.Solronix;
-using jaldevia.WPFUserControl;
+using itpak.Solronix;
+using itpak.WPFUserControl;
 using My;
 using System;
 using System.ComponentModel;
@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using Microsoft.VisualBasic.CompilerServices;
 
-namespace jaldevia
+namespace itpak
 {
     /// <summary>
     /// Device error dialog, always on top: OK is labelled Ignore and Cancel Retry, and the checkbox

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-namespace jaldevia
+namespace itpak
 {
     /// <summary>
     /// ComboBox that ignores the mouse wheel.

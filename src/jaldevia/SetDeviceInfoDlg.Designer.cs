@@ -5,9 +5,9 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
-using jaldevia.Solronix;
-using jaldevia.WPFUserControl;
-namespace jaldevia
+using itpak.Solronix;
+using itpak.WPFUserControl;
+namespace itpak
 {
     [DesignerGenerated()]
     public partial class SetDeviceInfodlg : Form

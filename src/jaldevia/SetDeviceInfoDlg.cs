@@ -2,10 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
-using jaldevia.WPFUserControl;
+using itpak.WPFUserControl;
 using Microsoft.VisualBasic;
 
-namespace jaldevia
+namespace itpak
 {
     partial class SetDeviceInfodlg
     {
@@ -216,7 +216,7 @@ namespace jaldevia
                 {
                     SetOKCancelBtnColor(false, false);
                 }
-                else if (((jaldevia.WPFUserControl.WpfOkCancelButtonViewModel)oKCancelButton.DataContext).KeyName.Equals("CANCEL"))
+                else if (((itpak.WPFUserControl.WpfOkCancelButtonViewModel)oKCancelButton.DataContext).KeyName.Equals("CANCEL"))
                 {
                     SetOKCancelBtnColor(false, true);
                 }
@@ -239,7 +239,7 @@ namespace jaldevia
                 {
                     SetOKCancelBtnColor(true, false);
                 }
-                else if (((jaldevia.WPFUserControl.WpfOkCancelButtonViewModel)oKCancelButton.DataContext).KeyName.Equals("CANCEL"))
+                else if (((itpak.WPFUserControl.WpfOkCancelButtonViewModel)oKCancelButton.DataContext).KeyName.Equals("CANCEL"))
                 {
                     SetOKCancelBtnColor(true, false);
                 }

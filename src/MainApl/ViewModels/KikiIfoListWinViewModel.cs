@@ -1,8 +1,8 @@
 using Reactive.Bindings;
 using System;
-using jaldevia.Solronix;
+using itpak.Solronix;
 using System.Reactive.Concurrency;
-using jaldevia.Main_Module;
+using itpak.Main_Module;
 
 namespace MainApl.ViewModels
 {
@@ -42,7 +42,7 @@ namespace MainApl.ViewModels
         // コンストラクター
         public KikiIfoListWinViewModel()
         {
-            m_model = jaldevia.Solronix.ComFactory.KikiIfoListWinModel;
+            m_model = itpak.Solronix.ComFactory.KikiIfoListWinModel;
             // The model gets this PageItem before Init runs, so both work on one page state.
             m_model.PageItem = PageItem;
             m_model.Init();

@@ -1,8 +1,6 @@
 using System;
 
 using Reactive.Bindings;
-using Prism.Events;
-using Prism.Commands;
 using System.Security;
 using System.Security.Cryptography;
 

@@ -1,13 +1,13 @@
-using jaldevia;
+using itpak;
 using System.Collections.Generic;
 
 namespace MainApl.ViewModels
 {
     public class LoginWinModel
     {
-        public jaldevia.Main_Module.LoginPageItem PageItem { get; set; }
+        public itpak.Main_Module.LoginPageItem PageItem { get; set; }
 
-        private jaldevia.Main_Module.UserInfoMng m_userInfoMng;
+        private itpak.Main_Module.UserInfoMng m_userInfoMng;
         private List<string> m_userInfoList;
 
         public void Init()
@@ -19,12 +19,12 @@ namespace MainApl.ViewModels
 
             PageItem.ComboxSelectedIndex.Value = -1;
 
-            m_userInfoMng = jaldevia.Main_Module.UserInfoMng.CreateInstance();
+            m_userInfoMng = itpak.Main_Module.UserInfoMng.CreateInstance();
         }
 
         public void ShowView()
         {
-            jaldevia.Solronix.ComFactory.LoginWin.Show();
+            itpak.Solronix.ComFactory.LoginWin.Show();
             PageItem.ComboxList.Clear();
             this.m_userInfoList = m_userInfoMng.GetIdList();
 
@@ -49,57 +49,57 @@ namespace MainApl.ViewModels
 
             if(string.IsNullOrEmpty(userId) || string.IsNullOrEmpty(passWord))
             {
-                PageItem.Label_ErrMsg.Value = jaldevia.ResourceModule.gErrMessage5;
+                PageItem.Label_ErrMsg.Value = itpak.ResourceModule.gErrMessage5;
                 return;
             }
             //パスワード確認
             if (!m_userInfoMng.IsAuthentication(userId, passWord))
             {
-                PageItem.Label_ErrMsg.Value = jaldevia.ResourceModule.gErrMessage5;
+                PageItem.Label_ErrMsg.Value = itpak.ResourceModule.gErrMessage5;
                 return;
             }
-            jaldevia.Solronix.LoginInfo.Login(userId);
+            itpak.Solronix.LoginInfo.Login(userId);
             this.NextPageShow();
         }
 
         public void StartCommand(string para)
         {
-            jaldevia.Solronix.LoginInfo.Login(string.Empty);
+            itpak.Solronix.LoginInfo.Login(string.Empty);
             this.NextPageShow();
         }
 
         public void SetUserCommand(string para)
         {
-            jaldevia.Solronix.ComFactory.SetUserWinModel.ShowView(0);
+            itpak.Solronix.ComFactory.SetUserWinModel.ShowView(0);
         }
 
         public void CloseCommand(string para)
         {
             var methodId = "LoginWinModel.CloseCommand";
 
-            jaldevia.Solronix.ComLogger.Log.Debug(methodId, "Start");
-            var mainForm = jaldevia.CommonModule.FormMain;
+            itpak.Solronix.ComLogger.Log.Debug(methodId, "Start");
+            var mainForm = itpak.CommonModule.FormMain;
             mainForm.Close();
-            jaldevia.Solronix.ComLogger.Log.Debug(methodId, "End 1");
+            itpak.Solronix.ComLogger.Log.Debug(methodId, "End 1");
 
-            if (null == jaldevia.CommonModule.m_mainApplicationContext.MainForm)
+            if (null == itpak.CommonModule.m_mainApplicationContext.MainForm)
             {
-                jaldevia.CommonModule.m_mainApplicationContext.ExitThread();
+                itpak.CommonModule.m_mainApplicationContext.ExitThread();
             }
-            jaldevia.Solronix.ComLogger.Log.Debug(methodId, "End 2");
+            itpak.Solronix.ComLogger.Log.Debug(methodId, "End 2");
         }
 
         private void NextPageShow()
         {
-            if (jaldevia.CommonModule.FindTheHidWithWMI())
+            if (itpak.CommonModule.FindTheHidWithWMI())
             {
-                jaldevia.Solronix.ComFactory.LoginWin.Hide();
-                jaldevia.CommonModule.NextPage(false);
+                itpak.Solronix.ComFactory.LoginWin.Hide();
+                itpak.CommonModule.NextPage(false);
             }
             else
             {
-                jaldevia.Solronix.ComFactory.LoginWin.Hide();
-                jaldevia.My_Project.FormFactory.TFormMenu.ShowCommand();
+                itpak.Solronix.ComFactory.LoginWin.Hide();
+                itpak.My_Project.FormFactory.TFormMenu.ShowCommand();
             }
         }
 
@@ -107,17 +107,17 @@ namespace MainApl.ViewModels
 
         public void UpdateViewResourceString()
         {
-            PageItem.DefFontFamily.Value = jaldevia.ResourceModule.gDefaultFontFamily;
-            PageItem.DefFontSize.Value = jaldevia.ResourceModule.gDefaultFontSize;
+            PageItem.DefFontFamily.Value = itpak.ResourceModule.gDefaultFontFamily;
+            PageItem.DefFontSize.Value = itpak.ResourceModule.gDefaultFontSize;
 
-            PageItem.Title.Value = jaldevia.ResourceModule.gLogin;
-            PageItem.Label_UserID.Value = jaldevia.ResourceModule.gUserId;
-            PageItem.Label_Password.Value = jaldevia.ResourceModule.gPassword;
+            PageItem.Title.Value = itpak.ResourceModule.gLogin;
+            PageItem.Label_UserID.Value = itpak.ResourceModule.gUserId;
+            PageItem.Label_Password.Value = itpak.ResourceModule.gPassword;
 
-            PageItem.BtnNameList[0] = jaldevia.ResourceModule.gLogin;
-            PageItem.BtnNameList[1] = jaldevia.ResourceModule.gNotLoginStart;
-            PageItem.BtnNameList[2] = jaldevia.ResourceModule.gUserManage;
-            PageItem.BtnNameList[3] = jaldevia.ResourceModule.gQuickExit;
+            PageItem.BtnNameList[0] = itpak.ResourceModule.gLogin;
+            PageItem.BtnNameList[1] = itpak.ResourceModule.gNotLoginStart;
+            PageItem.BtnNameList[2] = itpak.ResourceModule.gUserManage;
+            PageItem.BtnNameList[3] = itpak.ResourceModule.gQuickExit;
         }
 
 

@@ -1,7 +1,5 @@
-using jaldevia.Main_Module;
-using jaldevia.Model;
-using jaldevia.Solronix;
-using jaldevia.Pro;
+using itpak.Main_Module;
+using itpak.Solronix;
 using Prism.Mvvm;
 using Reactive.Bindings;
 using System;

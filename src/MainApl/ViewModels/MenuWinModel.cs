@@ -1,6 +1,6 @@
 using itpak;
 using itpak.Solronix;
-using itpak.Solronix.ComFactory;
+using static itpak.Solronix.ComFactory;
 using itpak.My_Project;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
@@ -105,7 +105,7 @@ namespace MainApl.ViewModels
 		{
 			// メインメニューウインドウ非表示処理
 			winObj.Hide();
-			KikiIfoListWinModel.ShowkikiSelectView(true);
+			ComFactory.KikiIfoListWinModel.ShowkikiSelectView(true);
 		}
 
 		// ☆xamlから呼ばれる
@@ -117,7 +117,7 @@ namespace MainApl.ViewModels
 		{
 			// メインメニューウインドウ非表示処理
 			winObj.Hide();
-			KikiIfoListWinModel.ShowkikiInfoView(true);
+			ComFactory.KikiIfoListWinModel.ShowkikiInfoView(true);
 		}
 
 		// ☆xamlから呼ばれる
@@ -152,7 +152,7 @@ namespace MainApl.ViewModels
 
 			// ログイン画面は開く
 			winObj.Hide();
-			LoginWinModel.ShowView();
+			ComFactory.LoginWinModel.ShowView();
 		}
 
 		// ☆xamlから呼ばれる

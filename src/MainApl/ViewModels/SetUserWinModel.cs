@@ -9,9 +9,9 @@ namespace MainApl.ViewModels
         private const int FROM_LOGIN = 0;
         private const int FROM_MENU = 0;
 
-        public jaldevia.Main_Module.SetUserPageItem PageItem { get; set; }
+        public itpak.Main_Module.SetUserPageItem PageItem { get; set; }
 
-        private jaldevia.Main_Module.UserInfoMng m_userInfoMng;
+        private itpak.Main_Module.UserInfoMng m_userInfoMng;
         public int m_focusNum = -1;
         private List<string> m_userInfoList;
         private int m_fromPage;
@@ -22,7 +22,7 @@ namespace MainApl.ViewModels
             PageItem.BtnNameList.Add("削除");
             PageItem.BtnNameList.Add("キャンセル");
 
-            m_userInfoMng = jaldevia.Main_Module.UserInfoMng.CreateInstance();
+            m_userInfoMng = itpak.Main_Module.UserInfoMng.CreateInstance();
         }
 
         public void ShowView(int fromPage)
@@ -30,11 +30,11 @@ namespace MainApl.ViewModels
             this.m_fromPage = fromPage;
             if (null == PageItem)
             {
-                var win = jaldevia.Solronix.ComFactory.SetUserWin;
+                var win = itpak.Solronix.ComFactory.SetUserWin;
             }
 
             PageItem.ComboxList.Clear();
-            PageItem.ComboxList.Add(jaldevia.ResourceModule.gAddNewUser);
+            PageItem.ComboxList.Add(itpak.ResourceModule.gAddNewUser);
             this.m_userInfoList = m_userInfoMng.GetIdList();
             if (null != m_userInfoList)
             {
@@ -54,7 +54,7 @@ namespace MainApl.ViewModels
             
             UpdateViewResourceString();
 
-            jaldevia.Solronix.ComFactory.SetUserWin.ShowDialog();
+            itpak.Solronix.ComFactory.SetUserWin.ShowDialog();
         }
 
         public void ComboxSelectedIndexChanged()
@@ -133,7 +133,7 @@ namespace MainApl.ViewModels
                 {
                     return;
                 }
-                updateMsg = jaldevia.ResourceModule.gAddNewUser;
+                updateMsg = itpak.ResourceModule.gAddNewUser;
             }
             else
             {
@@ -145,13 +145,13 @@ namespace MainApl.ViewModels
 
             if (string.IsNullOrEmpty(updateMsg))
             {
-                var updateMsg2 = jaldevia.ResourceModule.gUserName + "、" + jaldevia.ResourceModule.gPasswordMes;
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage2, updateMsg2);
+                var updateMsg2 = itpak.ResourceModule.gUserName + "、" + itpak.ResourceModule.gPasswordMes;
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage2, updateMsg2);
                 return;
             }
 
-            jaldevia.Solronix.ComFactory.SetUserWin.Hide();
-            jaldevia.Solronix.ComFactory.SetUserFinishWinModel.ShowView(m_fromPage, updateMsg);
+            itpak.Solronix.ComFactory.SetUserWin.Hide();
+            itpak.Solronix.ComFactory.SetUserFinishWinModel.ShowView(m_fromPage, updateMsg);
         }
 
         private bool AddUser()
@@ -180,7 +180,7 @@ namespace MainApl.ViewModels
             }
             catch (Exception )
             {
-                PageItem.Label_ErrMsg.Value = jaldevia.ResourceModule.gErrMessage6;
+                PageItem.Label_ErrMsg.Value = itpak.ResourceModule.gErrMessage6;
                 return false;
             }
             return true;
@@ -201,7 +201,7 @@ namespace MainApl.ViewModels
                     return false;
                 }
                 userInfo.Name = this.PageItem.UserName.Value;
-                updateMsg = jaldevia.ResourceModule.gUserName;
+                updateMsg = itpak.ResourceModule.gUserName;
             }
 
             //パスワード
@@ -221,11 +221,11 @@ namespace MainApl.ViewModels
 
                 if (string.IsNullOrEmpty(updateMsg))
                 {
-                    updateMsg = jaldevia.ResourceModule.gPasswordMes;
+                    updateMsg = itpak.ResourceModule.gPasswordMes;
                 }
                 else
                 {
-                    updateMsg = updateMsg + "、" + jaldevia.ResourceModule.gPasswordMes;
+                    updateMsg = updateMsg + "、" + itpak.ResourceModule.gPasswordMes;
                 }
             }
 
@@ -235,7 +235,7 @@ namespace MainApl.ViewModels
             }
             catch (Exception )
             {
-                PageItem.Label_ErrMsg.Value = jaldevia.ResourceModule.gErrMessage6;
+                PageItem.Label_ErrMsg.Value = itpak.ResourceModule.gErrMessage6;
                 return false;
             }
             return true;
@@ -243,9 +243,9 @@ namespace MainApl.ViewModels
 
 
 
-        private jaldevia.Main_Module.UserInfo CreateUserInfo()
+        private itpak.Main_Module.UserInfo CreateUserInfo()
         {
-            var userInfo = new jaldevia.Main_Module.UserInfo();
+            var userInfo = new itpak.Main_Module.UserInfo();
 
             var orgInfo = m_userInfoMng.GetUser(this.PageItem.UserID.Value);
             if (null != orgInfo)
@@ -264,20 +264,20 @@ namespace MainApl.ViewModels
             if (string.IsNullOrWhiteSpace(this.PageItem.UserID.Value))
             {
                 SetFocus(1);
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage2, jaldevia.ResourceModule.gUserId);
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage2, itpak.ResourceModule.gUserId);
                 return false;
             }
-            if(!jaldevia.Solronix.ComChecker.IsStrlen(8,32, this.PageItem.UserID.Value))
+            if(!itpak.Solronix.ComChecker.IsStrlen(8,32, this.PageItem.UserID.Value))
             {
                 SetFocus(1);
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage11, jaldevia.ResourceModule.gUserId);
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage11, itpak.ResourceModule.gUserId);
                 return false;
             }
             var check = m_userInfoMng.GetUser(this.PageItem.UserID.Value);
             if (null != check && !check.DeleteFlag)
             {
                 SetFocus(1);
-                PageItem.Label_ErrMsg.Value = jaldevia.ResourceModule.gErrMessage7;
+                PageItem.Label_ErrMsg.Value = itpak.ResourceModule.gErrMessage7;
                 return false;
             }
             return true;
@@ -288,13 +288,13 @@ namespace MainApl.ViewModels
             if (string.IsNullOrWhiteSpace(this.PageItem.UserName.Value))
             {
                 SetFocus(0);
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage2, jaldevia.ResourceModule.gUserName);
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage2, itpak.ResourceModule.gUserName);
                 return false;
             }
-            if (!jaldevia.Solronix.ComChecker.IsStrlen(1, 32, this.PageItem.UserName.Value))
+            if (!itpak.Solronix.ComChecker.IsStrlen(1, 32, this.PageItem.UserName.Value))
             {
                 SetFocus(0);
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage10, jaldevia.ResourceModule.gUserName);
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage10, itpak.ResourceModule.gUserName);
                 return false;
             }
             return true;
@@ -305,13 +305,13 @@ namespace MainApl.ViewModels
             if (string.IsNullOrWhiteSpace(this.PageItem.Password.Value))
             {
                 SetFocus(2);
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage2, jaldevia.ResourceModule.gCurPassword);
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage2, itpak.ResourceModule.gCurPassword);
                 return false;
             }
             if (!m_userInfoMng.IsAuthentication(PageItem.UserID.Value, PageItem.Password.Value))
             {
                 SetFocus(2);
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage2, jaldevia.ResourceModule.gCurPassword);
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage2, itpak.ResourceModule.gCurPassword);
                 return false;
             }
             return true;
@@ -322,19 +322,19 @@ namespace MainApl.ViewModels
             if (string.IsNullOrWhiteSpace(this.PageItem.NewPassword.Value))
             {
                 SetFocus(3);
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage2, jaldevia.ResourceModule.gNewPassword);
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage2, itpak.ResourceModule.gNewPassword);
                 return false;
             }
             if (string.IsNullOrWhiteSpace(this.PageItem.RePassword.Value))
             {
                 SetFocus(4);
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage2, jaldevia.ResourceModule.gRePassword);
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage2, itpak.ResourceModule.gRePassword);
                 return false;
             }
             if(!this.PageItem.NewPassword.Value.Equals(this.PageItem.RePassword.Value))
             {
                 SetFocus(3);
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage9, jaldevia.ResourceModule.gNewPassword, jaldevia.ResourceModule.gRePassword);
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage9, itpak.ResourceModule.gNewPassword, itpak.ResourceModule.gRePassword);
                 return false;
             }
 
@@ -342,14 +342,14 @@ namespace MainApl.ViewModels
             if (null != orgInfo && m_userInfoMng.IsPasswordExists(orgInfo.PasswdHistory, this.PageItem.NewPassword.Value))
             {
                 SetFocus(3);
-                PageItem.Label_ErrMsg.Value = jaldevia.ResourceModule.gErrMessage8;
+                PageItem.Label_ErrMsg.Value = itpak.ResourceModule.gErrMessage8;
                 return false;
 
             }
-            if (!jaldevia.Solronix.ComChecker.IsStrlen(8, 32, this.PageItem.NewPassword.Value))
+            if (!itpak.Solronix.ComChecker.IsStrlen(8, 32, this.PageItem.NewPassword.Value))
             {
                 SetFocus(3);
-                PageItem.Label_ErrMsg.Value = string.Format(jaldevia.ResourceModule.gErrMessage11, jaldevia.ResourceModule.gNewPassword);
+                PageItem.Label_ErrMsg.Value = string.Format(itpak.ResourceModule.gErrMessage11, itpak.ResourceModule.gNewPassword);
                 return false;
             }
             return true;
@@ -367,9 +367,9 @@ namespace MainApl.ViewModels
         public void DelCommand(string param)
         {
             //ログイン中のユーザーは削除不可
-            if (!string.IsNullOrEmpty(jaldevia.Solronix.LoginInfo.LoginUserId) && jaldevia.Solronix.LoginInfo.LoginUserId.Equals(PageItem.UserID.Value))
+            if (!string.IsNullOrEmpty(itpak.Solronix.LoginInfo.LoginUserId) && itpak.Solronix.LoginInfo.LoginUserId.Equals(PageItem.UserID.Value))
             {
-                PageItem.Label_ErrMsg.Value = jaldevia.ResourceModule.gErrMessage21;
+                PageItem.Label_ErrMsg.Value = itpak.ResourceModule.gErrMessage21;
                 return;
             }
 
@@ -381,12 +381,12 @@ namespace MainApl.ViewModels
             }
             catch (Exception )
             {
-                PageItem.Label_ErrMsg.Value = jaldevia.ResourceModule.gErrMessage6;
+                PageItem.Label_ErrMsg.Value = itpak.ResourceModule.gErrMessage6;
                 return;
             }
             
-            jaldevia.Solronix.ComFactory.SetUserWin.Hide();
-            jaldevia.Solronix.ComFactory.SetUserFinishWinModel.ShowView(m_fromPage, jaldevia.ResourceModule.gDeleteButton);
+            itpak.Solronix.ComFactory.SetUserWin.Hide();
+            itpak.Solronix.ComFactory.SetUserFinishWinModel.ShowView(m_fromPage, itpak.ResourceModule.gDeleteButton);
         }
 
         #endregion
@@ -395,14 +395,14 @@ namespace MainApl.ViewModels
 
         public void CancelCommand(string param)
         {
-            jaldevia.Solronix.ComFactory.SetUserWin.Hide();
+            itpak.Solronix.ComFactory.SetUserWin.Hide();
             if (FROM_LOGIN == m_fromPage)
             {
-                jaldevia.Solronix.ComFactory.LoginWinModel.ShowView();
+                itpak.Solronix.ComFactory.LoginWinModel.ShowView();
             }
             else //FROM_MENU
             {
-                jaldevia.CommonModule.FormMenu.ShowCommand();
+                itpak.CommonModule.FormMenu.ShowCommand();
             }
         }
 
@@ -410,20 +410,20 @@ namespace MainApl.ViewModels
 
         public void UpdateViewResourceString()
         {
-            PageItem.DefFontFamily.Value = jaldevia.ResourceModule.gDefaultFontFamily;
-            PageItem.DefFontSize.Value = jaldevia.ResourceModule.gDefaultFontSize;
+            PageItem.DefFontFamily.Value = itpak.ResourceModule.gDefaultFontFamily;
+            PageItem.DefFontSize.Value = itpak.ResourceModule.gDefaultFontSize;
 
-            PageItem.Title.Value = jaldevia.ResourceModule.gUserManage;
-            PageItem.Label_SelectUser.Value = jaldevia.ResourceModule.gSelectUser;
-            PageItem.Label_UserName.Value = jaldevia.ResourceModule.gUserName;
-            PageItem.Label_UserID.Value = jaldevia.ResourceModule.gUserId;
-            PageItem.Label_Password.Value = jaldevia.ResourceModule.gCurPassword;
-            PageItem.Label_NewPassword.Value = jaldevia.ResourceModule.gNewPassword;
-            PageItem.Label_RePassword.Value = jaldevia.ResourceModule.gRePassword;
+            PageItem.Title.Value = itpak.ResourceModule.gUserManage;
+            PageItem.Label_SelectUser.Value = itpak.ResourceModule.gSelectUser;
+            PageItem.Label_UserName.Value = itpak.ResourceModule.gUserName;
+            PageItem.Label_UserID.Value = itpak.ResourceModule.gUserId;
+            PageItem.Label_Password.Value = itpak.ResourceModule.gCurPassword;
+            PageItem.Label_NewPassword.Value = itpak.ResourceModule.gNewPassword;
+            PageItem.Label_RePassword.Value = itpak.ResourceModule.gRePassword;
 
-            PageItem.BtnNameList[0] = jaldevia.ResourceModule.gRegist;
-            PageItem.BtnNameList[1] = jaldevia.ResourceModule.gDeleteButton;
-            PageItem.BtnNameList[2] = jaldevia.ResourceModule.gCancelButton;
+            PageItem.BtnNameList[0] = itpak.ResourceModule.gRegist;
+            PageItem.BtnNameList[1] = itpak.ResourceModule.gDeleteButton;
+            PageItem.BtnNameList[2] = itpak.ResourceModule.gCancelButton;
         }
         
     }

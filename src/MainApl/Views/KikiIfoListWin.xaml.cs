@@ -12,7 +12,6 @@ using System.Reactive.Linq;
 using System.Reactive.Concurrency;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
-using Reactive.Bindings.Schedulers;
 using MainApl.ViewModels;
 
 
@@ -43,12 +42,12 @@ namespace MainApl.Views
             // The handle is valid only after base.OnSourceInitialized.
             base.OnSourceInitialized(e);
             IntPtr hWnd = new WindowInteropHelper(this).Handle;
-            int oldStyle = jaldevia.Solronix.CommonModuleHelper.GetWindowLong(hWnd, jaldevia.Solronix.CommonModuleHelper.GWL_STYLE);
+            int oldStyle = itpak.Solronix.CommonModuleHelper.GetWindowLong(hWnd, itpak.Solronix.CommonModuleHelper.GWL_STYLE);
             var WS_SYSMENU = oldStyle;
             // -65537 is ~0x00010000, which clears WS_MAXIMIZEBOX only; WS_SYSMENU stays, so the
             // close button remains and Window_Closing has to handle it.
             WS_SYSMENU &= -65537;
-            jaldevia.Solronix.CommonModuleHelper.SetWindowLong(hWnd, jaldevia.Solronix.CommonModuleHelper.GWL_STYLE, WS_SYSMENU); // タイトルバーから消してる
+            itpak.Solronix.CommonModuleHelper.SetWindowLong(hWnd, itpak.Solronix.CommonModuleHelper.GWL_STYLE, WS_SYSMENU); // タイトルバーから消してる
         }
 
 
@@ -64,7 +63,7 @@ namespace MainApl.Views
             e.Cancel = true;          // ウインドウを実際に閉じない
 
 
-            jaldevia.Solronix.ComFactory.KikiIfoListWinModel.FormClse();
+            itpak.Solronix.ComFactory.KikiIfoListWinModel.FormClse();
             
 
         }

@@ -11,7 +11,6 @@ using System.Reactive.Linq;
 using System.Reactive.Concurrency;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
-using Reactive.Bindings.Schedulers;
 using MainApl.ViewModels;
 using Newtonsoft.Json;
 using System.Net.Cache;
@@ -51,7 +50,7 @@ namespace MainApl.Views
             // Cancelling keeps the window object alive; the instance in ComFactory.LicensInfoWin
             // is hidden instead.
             e.Cancel = true;          // ウインドウを実際に閉じない
-            jaldevia.Solronix.ComFactory.LicensInfoWin.Hide();   // ウインドウをHideするだけ
+            itpak.Solronix.ComFactory.LicensInfoWin.Hide();   // ウインドウをHideするだけ
         }
 
 

@@ -11,7 +11,6 @@ using System.Reactive.Linq;
 using System.Reactive.Concurrency;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
-using Reactive.Bindings.Schedulers;
 using MainApl.ViewModels;
 
 
@@ -41,12 +40,12 @@ namespace MainApl.Views
             // follow the base call.
             base.OnSourceInitialized(e);
             IntPtr hWnd = new WindowInteropHelper(this).Handle;
-            int oldStyle = jaldevia.Solronix.CommonModuleHelper.GetWindowLong(hWnd, jaldevia.Solronix.CommonModuleHelper.GWL_STYLE);
+            int oldStyle = itpak.Solronix.CommonModuleHelper.GetWindowLong(hWnd, itpak.Solronix.CommonModuleHelper.GWL_STYLE);
             var WS_SYSMENU = oldStyle;
             // -524289 is ~0x00080000, so WS_SYSMENU alone is cleared and the login window cannot
             // be closed from its title bar.
             WS_SYSMENU &= -524289;
-            jaldevia.Solronix.CommonModuleHelper.SetWindowLong(hWnd, jaldevia.Solronix.CommonModuleHelper.GWL_STYLE, WS_SYSMENU); // タイトルバーから消してる
+            itpak.Solronix.CommonModuleHelper.SetWindowLong(hWnd, itpak.Solronix.CommonModuleHelper.GWL_STYLE, WS_SYSMENU); // タイトルバーから消してる
         }
 
 

@@ -12,7 +12,6 @@ using System.Reactive.Linq;
 using System.Reactive.Concurrency;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
-using Reactive.Bindings.Schedulers;
 using MainApl.ViewModels;
 
 namespace MainApl.Views
@@ -29,12 +28,12 @@ namespace MainApl.Views
             // such as in the constructor.
             base.OnSourceInitialized(e);
             IntPtr hWnd = new WindowInteropHelper(this).Handle;
-            int oldStyle = jaldevia.Solronix.CommonModuleHelper.GetWindowLong(hWnd, jaldevia.Solronix.CommonModuleHelper.GWL_STYLE);
+            int oldStyle = itpak.Solronix.CommonModuleHelper.GetWindowLong(hWnd, itpak.Solronix.CommonModuleHelper.GWL_STYLE);
             var WS_SYSMENU = oldStyle;
             // -524289 is ~0x00080000, so only the WS_SYSMENU bit is cleared; the title bar loses
             // its system menu and close button.
             WS_SYSMENU &= -524289;
-            jaldevia.Solronix.CommonModuleHelper.SetWindowLong(hWnd, jaldevia.Solronix.CommonModuleHelper.GWL_STYLE, WS_SYSMENU); // タイトルバーから消してる
+            itpak.Solronix.CommonModuleHelper.SetWindowLong(hWnd, itpak.Solronix.CommonModuleHelper.GWL_STYLE, WS_SYSMENU); // タイトルバーから消してる
         }
 
 

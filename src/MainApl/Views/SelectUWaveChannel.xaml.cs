@@ -12,7 +12,6 @@ using System.Reactive.Linq;
 using System.Reactive.Concurrency;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
-using Reactive.Bindings.Schedulers;
 using MainApl.ViewModels;
 
 
@@ -47,12 +46,12 @@ namespace MainApl.Views
             // stay below it.
             base.OnSourceInitialized(e);
             IntPtr hWnd = new WindowInteropHelper(this).Handle;
-            int oldStyle = jaldevia.Solronix.CommonModuleHelper.GetWindowLong(hWnd, jaldevia.Solronix.CommonModuleHelper.GWL_STYLE);
+            int oldStyle = itpak.Solronix.CommonModuleHelper.GetWindowLong(hWnd, itpak.Solronix.CommonModuleHelper.GWL_STYLE);
             var WS_SYSMENU = oldStyle;
             // -524289 equals ~0x00080000: WS_SYSMENU is cleared and every other style bit is kept,
             // so the user cannot close the channel window from the title bar.
             WS_SYSMENU &= -524289;
-            jaldevia.Solronix.CommonModuleHelper.SetWindowLong(hWnd, jaldevia.Solronix.CommonModuleHelper.GWL_STYLE, WS_SYSMENU); // タイトルバーから消してる
+            itpak.Solronix.CommonModuleHelper.SetWindowLong(hWnd, itpak.Solronix.CommonModuleHelper.GWL_STYLE, WS_SYSMENU); // タイトルバーから消してる
         }
 
         public SelectUWaveChannel()

@@ -12,7 +12,6 @@ using System.Reactive.Linq;
 using System.Reactive.Concurrency;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
-using Reactive.Bindings.Schedulers;
 using MainApl.ViewModels;
 
 using Newtonsoft.Json;
@@ -45,12 +44,12 @@ namespace MainApl.Views
             // OnSourceInitialized.
             base.OnSourceInitialized(e);
             IntPtr hWnd = new WindowInteropHelper(this).Handle;
-            int oldStyle = jaldevia.Solronix.CommonModuleHelper.GetWindowLong(hWnd, jaldevia.Solronix.CommonModuleHelper.GWL_STYLE);
+            int oldStyle = itpak.Solronix.CommonModuleHelper.GetWindowLong(hWnd, itpak.Solronix.CommonModuleHelper.GWL_STYLE);
             var WS_SYSMENU = oldStyle;
             // -524289 is ~0x00080000: only the WS_SYSMENU bit goes, which removes the system menu
             // and close button while the rest of the style stays as it was.
             WS_SYSMENU &= -524289;
-            jaldevia.Solronix.CommonModuleHelper.SetWindowLong(hWnd, jaldevia.Solronix.CommonModuleHelper.GWL_STYLE, WS_SYSMENU); // タイトルバーから消してる
+            itpak.Solronix.CommonModuleHelper.SetWindowLong(hWnd, itpak.Solronix.CommonModuleHelper.GWL_STYLE, WS_SYSMENU); // タイトルバーから消してる
         }
 
         public SetUserFinishWin()

@@ -12,11 +12,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Reactive.Disposables;
 
-using jaldevia;
-using jaldevia.Solronix;
-using jaldevia.SetApl_WPF;
-using ReactiveProperty_SetApl;
-using jaldevia.SetApl_Module;
+using itpak;
+using itpak.Solronix;
+using itpak.SetApl_WPF;
+using itpak.SetApl_Module;
 #endregion
 
 namespace SetApl.ViewModels

@@ -4,11 +4,10 @@ using Prism.Mvvm;
 using Reactive.Bindings;
 using System.Collections.Generic;
 
-using jaldevia;
-using jaldevia.CommonClass;
-using jaldevia.Solronix;
-using jaldevia.SetApl_WPF;
-using jaldevia.SetApl_Module;
+using itpak;
+using itpak.Solronix;
+using itpak.SetApl_WPF;
+using itpak.SetApl_Module;
 
 namespace SetApl.ViewModels
 {

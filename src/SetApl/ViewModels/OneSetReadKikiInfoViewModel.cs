@@ -6,11 +6,10 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Reactive.Disposables;
 
-using jaldevia;
-using jaldevia.Solronix;
-using jaldevia.SetApl_WPF;
-using ReactiveProperty_SetApl;
-using jaldevia.SetApl_Module;
+using itpak;
+using itpak.Solronix;
+using itpak.SetApl_WPF;
+using itpak.SetApl_Module;
 
 namespace SetApl.ViewModels
 {

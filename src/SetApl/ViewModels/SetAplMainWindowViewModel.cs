@@ -2,7 +2,6 @@ using itpak.Solronix;
 using itpak.SetApl_Module;
 using itpak.SetApl_WPF;
 using MainApl.ViewModels;
-using Prism.Events;
 using Reactive.Bindings;
 using System;
 using System.Threading.Tasks;

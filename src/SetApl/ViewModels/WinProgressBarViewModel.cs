@@ -4,13 +4,12 @@ using Reactive.Bindings;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 
-using jaldevia;
-using jaldevia.CommonClass;
-using jaldevia.SetApl_WPF;
-using jaldevia.SetApl_Module;
+using itpak;
+using itpak.SetApl_WPF;
+using itpak.SetApl_Module;
 
 // COM取得用
-using jaldevia.Solronix;
+using itpak.Solronix;
 
 namespace SetApl.ViewModels
 {

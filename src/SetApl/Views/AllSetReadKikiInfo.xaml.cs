@@ -12,7 +12,7 @@ namespace SetApl.Views
             InitializeComponent();
             // Registers this view in the shared factory so other code can reach it; the latest
             // instance constructed replaces any earlier one.
-            jaldevia.Solronix.ComFactory.AllSetReadKikiInfo = this;
+            itpak.Solronix.ComFactory.AllSetReadKikiInfo = this;
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Interop;
 
 // COM取得用
-using jaldevia.Solronix;
+using itpak.Solronix;
 
 namespace SetApl.Views
 {

@@ -1268,7 +1268,7 @@ namespace itpak.Solronix
         /// <param name="src"></param>
         /// <param name="keyName">変更対象名称</param>
         /// <returns></returns>
-        public static string ConvertCulturetToStanDard(string src, string keyName, string culture)
+        public static string ConvertCulturetToStanDard(string src, string keyName, string culture = null)
         {
             string strMessage = "CommonModuleHelper.ConvertCulturetToStanDard";
             try

@@ -22,9 +22,6 @@ using itpak.SetApl_WPF;
 using itpak.WPFUserControl;
 using itpak.Main_Module;
 
-using Itnet.Wave.Kiki;
-using itpak.Solronix.Classes;
-using itpak.Solronix.Classes.Func;
 
 namespace itpak.Solronix
 {

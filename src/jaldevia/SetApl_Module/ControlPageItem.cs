@@ -6,7 +6,7 @@ using System.Windows;
 
 // TextBoxの為NuGetでReactiveProperty利用
 
-namespace jaldevia.SetApl_Module
+namespace itpak.SetApl_Module
 {
     /// <summary>
     /// Holds only the font settings shared by the control page; same defaults as the progress

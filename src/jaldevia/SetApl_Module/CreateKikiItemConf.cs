@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 
-namespace jaldevia.SetApl_Module
+namespace itpak.SetApl_Module
 {
     public class CreateKikiItemConf
     {

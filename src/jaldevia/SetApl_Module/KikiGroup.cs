@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using jaldevia.Solronix;
+using itpak.Solronix;
 
 using System.Runtime.Serialization.Formatters.Binary;
 // from Unit define
 
-namespace jaldevia.SetApl_Module
+namespace itpak.SetApl_Module
 {
     public static class ClassExtension
     {

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using jaldevia.Solronix;
-using jaldevia.SetApl_WPF;
+using itpak.Solronix;
+using itpak.SetApl_WPF;
 using System.Windows.Shell;
 // from Unit define
 
-namespace jaldevia.SetApl_Module
+namespace itpak.SetApl_Module
 {
     /// <summary>
     /// Checks entered or loaded values by KeyName against the lists below.

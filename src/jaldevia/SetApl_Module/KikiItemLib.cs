@@ -5,10 +5,10 @@ using Microsoft.VisualBasic;
 using System.Windows.Media.Effects;
 using Reactive.Bindings;
 using System.Windows.Controls;
-using jaldevia.Solronix;
-using jaldevia.SetApl_WPF;
+using itpak.Solronix;
+using itpak.SetApl_WPF;
 
-namespace jaldevia.SetApl_Module
+namespace itpak.SetApl_Module
 {
     /// <summary>
     /// キキのアイテム（ファイル側）

@@ -1,6 +1,6 @@
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
-namespace jaldevia.SetApl_Module
+namespace itpak.SetApl_Module
 {
     // xamlでItemValues参照するため，インターフェイスはpublicでないとダメ．
     // WPFらしいバインディングするため動的にItemValues作る.

@@ -10,10 +10,10 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.FileIO;
 using System.Windows.Controls;
 
-using jaldevia.Solronix;
-using jaldevia.SetApl_WPF;
+using itpak.Solronix;
+using itpak.SetApl_WPF;
 
-namespace jaldevia.SetApl_Module
+namespace itpak.SetApl_Module
 {
     /// <summary>
     /// ファイルの読み書きクラス
@@ -445,7 +445,7 @@ namespace jaldevia.SetApl_Module
             catch (System.Exception ex)
             {
                 //エラーログ出力
-                jaldevia.Solronix.ComLogger.Log.Exception(funcName, ex);
+                itpak.Solronix.ComLogger.Log.Exception(funcName, ex);
             }
             finally
             {
@@ -503,7 +503,7 @@ namespace jaldevia.SetApl_Module
             {
 
                 //エラーログ出力
-                jaldevia.Solronix.ComLogger.Log.Exception(funcName, ex);
+                itpak.Solronix.ComLogger.Log.Exception(funcName, ex);
                 result = -121;
             }
             finally
@@ -1105,7 +1105,7 @@ namespace jaldevia.SetApl_Module
             {
 
                 //エラーログ出力
-                jaldevia.Solronix.ComLogger.Log.Exception(funcName, ex);
+                itpak.Solronix.ComLogger.Log.Exception(funcName, ex);
                 // A serialization failure gives -120 and may leave a partly written file.
                 result = -120;
             }

@@ -5,7 +5,7 @@ using Reactive.Bindings.Extensions;
 
 using System.Windows;
 
-namespace jaldevia.SetApl_Module
+namespace itpak.SetApl_Module
 {
     /// <summary>
     /// Bindable state for the progress window; every property is a ReactiveProperty so the view

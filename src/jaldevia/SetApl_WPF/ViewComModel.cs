@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Windows;
 
-using jaldevia.Solronix;
-using jaldevia.SetApl_Module;
+using itpak.Solronix;
+using itpak.SetApl_Module;
 
-namespace jaldevia.SetApl_WPF
+namespace itpak.SetApl_WPF
 {
     /// <summary>
     /// ComModel

@@ -1,5 +1,5 @@
-using jaldevia.SetApl_Module;
-using jaldevia.SetApl_WPF;
+using itpak.SetApl_Module;
+using itpak.SetApl_WPF;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -7,7 +7,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 
-namespace jaldevia.Solronix
+namespace itpak.Solronix
 {
     /// <summary>
     /// Comクラスのチェックメソッド

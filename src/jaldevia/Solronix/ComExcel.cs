@@ -1,12 +1,12 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic.FileIO;
-using jaldevia.My_Project.FormFactory;
+using static itpak.My_Project.FormFactory;
 using System;
 using System.Collections.Generic;
 using System.IO;
 
-namespace jaldevia.Solronix
+namespace itpak.Solronix
 {
     /// <summary>
     ///  COM接続-Excel

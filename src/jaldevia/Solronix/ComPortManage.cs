@@ -4,15 +4,15 @@ using System.Linq;
 using System.Text;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using jaldevia.Solronix;
+using itpak.Solronix;
 using System.IO.Ports;
 using System.Management;
-using jaldevia.SetApl_Module;
+using itpak.SetApl_Module;
 using System.Threading;
-using jaldevia.SetApl_WPF;
-using jaldevia.My_Project;
+using itpak.SetApl_WPF;
+using itpak.My_Project;
 
-namespace jaldevia.Solronix
+namespace itpak.Solronix
 {
     public class ComPortManage
     {

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Reactive.Bindings;
 
-namespace jaldevia.WPFUserControl
+namespace itpak.WPFUserControl
 {
     /// <summary>
     /// UComboBox.xaml の相互作用ロジック

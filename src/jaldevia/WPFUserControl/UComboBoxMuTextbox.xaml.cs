@@ -1,9 +1,9 @@
 using System.Windows;
 using Reactive.Bindings;
-using jaldevia.SetApl_Module;
+using itpak.SetApl_Module;
 
 
-namespace jaldevia.WPFUserControl
+namespace itpak.WPFUserControl
 {
     /// <summary>
     /// UComboBoxMuTextbox.xaml の相互作用ロジック

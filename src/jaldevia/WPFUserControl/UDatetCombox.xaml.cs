@@ -1,8 +1,8 @@
 using System.Windows;
 using Reactive.Bindings;
-using jaldevia.SetApl_Module;
+using itpak.SetApl_Module;
 
-namespace jaldevia.WPFUserControl
+namespace itpak.WPFUserControl
 {
     /// <summary>
     /// UDatetCombox.xaml の相互作用ロジック

@@ -2,7 +2,7 @@ using Reactive.Bindings;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace jaldevia.WPFUserControl
+namespace itpak.WPFUserControl
 {
     /// <summary>
     /// UIconButton.xaml の相互作用ロジック

@@ -1,7 +1,7 @@
 using System.Windows;
 using Reactive.Bindings;
 
-namespace jaldevia.WPFUserControl
+namespace itpak.WPFUserControl
 {
     /// <summary>
     /// UIconTextButton.xaml の相互作用ロジック

@@ -1,9 +1,9 @@
-using jaldevia.SetApl_Module;
+using itpak.SetApl_Module;
 using Reactive.Bindings;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace jaldevia.WPFUserControl
+namespace itpak.WPFUserControl
 {
     /// <summary>
     /// UKeyLock.xaml の相互作用ロジック

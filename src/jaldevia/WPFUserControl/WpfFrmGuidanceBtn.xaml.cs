@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-namespace jaldevia.WPFUserControl
+namespace itpak.WPFUserControl
 {
     /// <summary>
     /// WpfFrmGuidanceBtn.xaml の相互作用ロジック
