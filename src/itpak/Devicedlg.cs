@@ -153,24 +153,24 @@ namespace itpak
                 int idx = 0;
                 // UBound gives the last index, so the loop is inclusive; an empty array gives -1
                 // and adds no rows.
-                var loopTo = Information.UBound(CommonModule.m_tempIXNEVODevicesInfo, 1);
+                var loopTo = Information.UBound(CommonModule.m_tempVCPITDevicesInfo, 1);
                 for (idx = 0; idx <= loopTo; idx++)
                 {
                     var lvItem = new ListViewItem();
                     // An empty or null DeviceID is shown as "-".
-                    if (string.IsNullOrEmpty(CommonModule.m_tempIXNEVODevicesInfo[idx].DeviceID))
+                    if (string.IsNullOrEmpty(CommonModule.m_tempVCPITDevicesInfo[idx].DeviceID))
                     {
                         tmpString = "-";
                     }
                     else
                     {
-                        tmpString = CommonModule.m_tempIXNEVODevicesInfo[idx].DeviceID;
+                        tmpString = CommonModule.m_tempVCPITDevicesInfo[idx].DeviceID;
                     }
                     lvItem.Text = tmpString;
-                    lvItem.SubItems.Add(CommonModule.m_tempIXNEVODevicesInfo[idx].Name);
-                    lvItem.SubItems.Add(CommonModule.m_tempIXNEVODevicesInfo[idx].ComPort);
-                    lvItem.SubItems.Add(CommonModule.m_tempIXNEVODevicesInfo[idx].Type);
-                    lvItem.SubItems.Add(CommonModule.m_tempIXNEVODevicesInfo[idx].SerialNo);
+                    lvItem.SubItems.Add(CommonModule.m_tempVCPITDevicesInfo[idx].Name);
+                    lvItem.SubItems.Add(CommonModule.m_tempVCPITDevicesInfo[idx].ComPort);
+                    lvItem.SubItems.Add(CommonModule.m_tempVCPITDevicesInfo[idx].Type);
+                    lvItem.SubItems.Add(CommonModule.m_tempVCPITDevicesInfo[idx].SerialNo);
                     listview_DeviceInfo.Items.Add(lvItem);
                 }
             }

@@ -10,6 +10,11 @@ namespace itpak.Main_Module
     /// </summary>
     public class KikiPageItem
     {
+        /// <summary>
+        /// Index of each button caption in BtnNameList.
+        /// </summary>
+        public enum ButtonNumberE { OK = 0, CANCEL = 1, ALL = 2, ON = 3, OFF = 4 }
+
         public ReactiveProperty<string> DefFontFamily { get; } = new ReactiveProperty<string>("Segoe UI");
         public ReactiveProperty<string> DefFontSize { get; } = new ReactiveProperty<string>("13");
         public ReactiveProperty<string> IsPageShowEvnet { get; } = new ReactiveProperty<string>();

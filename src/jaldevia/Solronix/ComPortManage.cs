@@ -127,7 +127,7 @@ namespace itpak.Solronix
                 SerialPortArray[comIndex].WriteTimeout = CommonModule.m_conTimeOut;
 
                 SerialPortArray[comIndex].Encoding = new System.Text.ASCIIEncoding();
-                SerialPortArray[comIndex].NewLine = Constants.vbCr;
+                SerialPortArray[comIndex].NewLine = Microsoft.VisualBasic.Constants.vbCr;
 
                 if (!CommonModuleHelper.IsTcpDebugMode)
                 {
@@ -290,7 +290,7 @@ namespace itpak.Solronix
                     
                     if (strData.Length > 0)
                     {
-                        if ((strData.Substring(strData.Length - 1) ?? "") == Constants.vbCr)
+                        if ((strData.Substring(strData.Length - 1) ?? "") == Microsoft.VisualBasic.Constants.vbCr)
                         {
                             isRecv = true;
                         }
