@@ -115,6 +115,8 @@ namespace itpak
 			PanalLeft.Height = m_PanelLeftHeight - nShrink;
 			EleHostOK_Button.Top = m_ok_ButtonTop - nShrink;
 			EleHostCancek_Button.Top = m_cancel_ButtonTop - nShrink;
+			OK_Button.Top = EleHostOK_Button.Top;
+			Cancel_Button.Top = EleHostCancek_Button.Top;
 			Height = m_height - nShrink;
 		}
 
@@ -139,6 +141,8 @@ namespace itpak
 			PanalLeft.Height = m_PanelLeftHeight;
 			EleHostOK_Button.Top = m_ok_ButtonTop;
 			EleHostCancek_Button.Top = m_cancel_ButtonTop;
+			OK_Button.Top = EleHostOK_Button.Top;
+			Cancel_Button.Top = EleHostCancek_Button.Top;
 			Height = m_height;
 		}
 
