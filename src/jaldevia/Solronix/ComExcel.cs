@@ -19,6 +19,9 @@ namespace itpak.Solronix
         // ウエイトカーソル設定用
         private bool m_watiCursor;
 
+        // The guidance form's default instance (VB My.Forms), which the type of that name hides.
+        private static FormGuidance FormGuidance => itpak.My_Project.FormFactory.FormGuidance;
+
         /// <summary>
         /// 共通領域の初期化
         /// </summary>
@@ -44,12 +47,12 @@ namespace itpak.Solronix
                     try
                     {
                         // Tries to attach to an Excel instance that is already running; when none
-                        // is running the call throws, the inner catch swallows it, and the error
-                        // number is checked below.
+                        // is running the call throws, the inner catch records it as the VB error,
+                        // and the error number is checked below.
                         m_formMain.m_oExcel = (dynamic)Interaction.GetObject(null, "Excel.Application");
                         blnRet = true;
                     }
-                    catch { }
+                    catch (Exception ex) { ProjectData.SetProjectError(ex); }
 
                     // Excelが起動していないときのエラーはここで開放
                     if (Conversions.ToBoolean(Information.Err().Number))
