@@ -225,6 +225,13 @@ namespace itpak
             public string KousaUpVal;
             public string KousaDnVal;
             public string PreSeUnit;
+            // 計測実行時 (TFormMain.PrepareTaskInfo / SetRepeatCellOffset)
+            public string CellAddress;              // the cell of the first repeat, e.g. "B3"
+            public string DateTimeCellAddress;      // the linked date/time cell, or null
+            public string[] RepeatCellAddress;      // the cell per project repeat
+            public string[] RepeatDateTimeCellAddress;
+            public int DeviceIndex;                 // device slot of the task, -1 = any device of the task
+            public bool Entered;                    // written or skipped in the current repeat
         }
 
         // キー入力リンク情報 (element of GROUP_DATA.KeyEmuLinkBuf)

@@ -391,12 +391,12 @@ namespace itpak.Solronix
             {
                 ComLogger.Log.Exception(methodLabel, ex);
 
-                FormGuidance.EnableViewButtonStatus(false);
+                My_Project.FormFactory.FormGuidance.EnableViewButtonStatus(false);
 
                 string strAddMsg = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + strBookName + "\r\n" + ResourceModule.gSheetname + " = " + strSheetName;
                 CommonModule.DisplayError(m_formMain, strAddMsg, ResourceModule.gCaption1);
 
-                FormGuidance.EnableViewButtonStatus(true);
+                My_Project.FormFactory.FormGuidance.EnableViewButtonStatus(true);
                 return false;
             }
         }
@@ -464,12 +464,12 @@ namespace itpak.Solronix
             {
                 ComLogger.Log.Exception(methodLabel, ex);
 
-                FormGuidance.EnableViewButtonStatus(false);
+                My_Project.FormFactory.FormGuidance.EnableViewButtonStatus(false);
 
                 string strAddMsg = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + strBookName + "\r\n" + ResourceModule.gSheetname + " = " + strSheetName;
                 CommonModule.DisplayError(m_formMain, strAddMsg, ResourceModule.gCaption1);
 
-                FormGuidance.EnableViewButtonStatus(true);
+                My_Project.FormFactory.FormGuidance.EnableViewButtonStatus(true);
                 return false;
             }
         }
@@ -549,12 +549,12 @@ namespace itpak.Solronix
             {
                 ComLogger.Log.Exception(methodLabel, ex);
 
-                FormGuidance.EnableViewButtonStatus(false);
+                My_Project.FormFactory.FormGuidance.EnableViewButtonStatus(false);
 
                 string strAddMsg = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + strBookName + "\r\n" + ResourceModule.gSheetname + " = " + strSheetName;
                 CommonModule.DisplayError(m_formMain, strAddMsg, ResourceModule.gCaption1);
 
-                FormGuidance.EnableViewButtonStatus(true);
+                My_Project.FormFactory.FormGuidance.EnableViewButtonStatus(true);
                 // Returns null on failure, not an empty list; callers must tell the two apart,
                 // since an empty list means the range held no values.
                 return null;
@@ -652,12 +652,12 @@ namespace itpak.Solronix
             {
                 ComLogger.Log.Exception(methodLabel, ex);
 
-                FormGuidance.EnableViewButtonStatus(false);
+                My_Project.FormFactory.FormGuidance.EnableViewButtonStatus(false);
 
                 string strAddMsg = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + strBookName + "\r\n" + ResourceModule.gSheetname + " = " + strSheetName;
                 CommonModule.DisplayError(m_formMain, strAddMsg, ResourceModule.gCaption1);
 
-                FormGuidance.EnableViewButtonStatus(true);
+                My_Project.FormFactory.FormGuidance.EnableViewButtonStatus(true);
 
                 return false;
             }
