@@ -490,15 +490,6 @@ namespace itpak
             }
         }
 
-        private static string GetDeviceComPort(string strDeviceID, int nDeviceType)
-        {
-            if (CommonModule.m_VCPITDevicesInfo == null || string.IsNullOrEmpty(strDeviceID))
-            {
-                return string.Empty;
-            }
-            return CommonModule.GetITComPortFromDeviceID(strDeviceID, nDeviceType);
-        }
-
         private static string GetDeviceAssignString(CommonModule.GROUP_DATA data, int nDevice)
         {
             // Keystrokes go to the window in front, not to cells.
