@@ -280,8 +280,9 @@ namespace itpak.Tests
                 m_form.UpdateRecieveData(reading, "COM3");
             }
             m_form.DataAcqStop();
+            // The run has ended: a further reading is not written (it would go to D4).
+            m_form.UpdateRecieveData("01A+00006.000", "COM3");
 
-            Assert.False(m_form.IsDataAcqRunning);
             Assert.Equal(new object[,]
             {
                 { 1.0, 3.0, -5.0, null },

@@ -33,8 +33,6 @@ namespace itpak
         #endregion
 
         #region 計測用変数
-        // Excel操作 (its own instance; ComExcel keeps nothing but the form)
-        private ComExcel m_daqExcel;
         // 計測実行中
         private bool m_bDataAcqRunning;
         // シンプルモード (FormMainHelper.ExecuteSimpleMode)
@@ -57,7 +55,7 @@ namespace itpak
         private readonly Stack<DaqEntry> m_entryStack = new Stack<DaqEntry>();
         // 最後の測定値 (guidance)
         private string m_strLastDispData = string.Empty;
-        // キー入力で最後に送った文字列
+        // キー入力で最後に送った文字列 (kept for Cancel when the task sends no control key)
         private string m_strLastKeyText = string.Empty;
 
         // One written cell, kept so that Cancel can take it back.
@@ -138,7 +136,7 @@ namespace itpak
                 FormMainHelper.FormProgressUpdate(80);
                 if (nRet == 0 && CommonModule.m_nTaskProcess == 0 && CommonModule.m_bRunExcel)
                 {
-                    DaqExcel.SetScreenUpdating(0, true, true);
+                    m_comExcel.SetScreenUpdating(0, true, true);
                     // 非表示ならExcelを表示する
                     if (Conversions.ToBoolean(!m_oExcel.Visible))
                     {
@@ -299,7 +297,7 @@ namespace itpak
             {
                 MeasureLog.ChangeWriteFileList(null);
                 // ブックの保護設定
-                return DaqExcel.SetExcelProtect(true);
+                return m_comExcel.SetExcelProtect(true);
             }
             MeasureLog.ChangeWriteFileList(CommonModule.m_strCurProjectName ?? string.Empty);
             return true;
@@ -338,11 +336,14 @@ namespace itpak
                 ComLogger.Log.Info(methodName, "Invalid devices = " + string.Join(", ", idList));
 
                 DialogResult result;
+                // The dialog's check box writes the project's m_nIgnoreDaqError; it is kept here.
+                int nIgnoreDaqError = CommonModule.m_nIgnoreDaqError;
                 using (var dlg = new ErrorConfirmDlg())
                 {
                     dlg.SetErrorDeviceNoInfo(string.Join(", ", idList), string.Empty, string.Empty);
                     result = dlg.ShowDialog(this);
                 }
+                CommonModule.m_nIgnoreDaqError = nIgnoreDaqError;
                 // OK is the Ignore button
                 if (result == DialogResult.OK)
                 {
@@ -1589,7 +1590,7 @@ namespace itpak
         {
             string strBook = CommonModule.m_GroupDataList[g].ExcelBookName[k];
             string strSheet = CommonModule.m_GroupDataList[g].ExcelSheetName[k];
-            DaqExcel.OpenExcelBook(g, Path.GetFileName(strBook), strBook, strSheet, false);
+            m_comExcel.OpenExcelBook(g, Path.GetFileName(strBook), strBook, strSheet, false);
             return m_oSheet;
         }
 
@@ -1673,7 +1674,8 @@ namespace itpak
             }
 
             SendKeyText(strKey, gd.ControlCode);
-            m_strLastKeyText = strKey;
+            // Only text that no control key has moved on from can be taken back.
+            m_strLastKeyText = gd.ControlCode == 0 ? strKey : string.Empty;
             m_strLastDispData = strDisp;
             MeasureLog.Write(CommonModule.m_strCurProjectName ?? string.Empty, dtNow, strDisp, string.Empty, MeasureLog.OPE_TYPE.RECV, strComPort);
 
@@ -2157,7 +2159,7 @@ namespace itpak
 
             if (CommonModule.m_nTaskProcess != 0)
             {
-                // キー入力: the typed text is erased
+                // キー入力: the typed text is erased (none is kept after a control key)
                 if (!string.IsNullOrEmpty(m_strLastKeyText))
                 {
                     for (int i = 0; i < m_strLastKeyText.Length; i++)
@@ -2343,7 +2345,8 @@ namespace itpak
 
         /// <summary>
         /// 中断: readings are no longer taken, the place is kept (m_nPauseGroupID,
-        /// m_nPauseRepeatNo, m_PauseTargetIndex) and the books may be edited.
+        /// m_nPauseRepeatNo, m_PauseTargetIndex) and the books may be edited. The completed run
+        /// waits here too, without a pause row in the log (its FINISH row comes at the end).
         /// </summary>
         public void DataAcqPause()
         {
@@ -2359,7 +2362,10 @@ namespace itpak
             SavePausePoint();
             CommonModule.m_bDataAcqPause = true;
             SafeWindow(() => FormFactory.FormGuidance.SetDataAcqPauseMode(true));
-            WriteOperationLog(MeasureLog.OPE_TYPE.STOP);
+            if (!CommonModule.m_bDataAcqComplete)
+            {
+                WriteOperationLog(MeasureLog.OPE_TYPE.STOP);
+            }
             if (CommonModule.m_nTaskProcess == 0)
             {
                 IsEnableExcelControl(true);
@@ -2378,6 +2384,7 @@ namespace itpak
             }
             ComLogger.Log.Debug("FormMain.DataAcqResume", "Start");
             int nPrevGroupID = CommonModule.m_nCurGroupID;
+            bool bWasComplete = CommonModule.m_bDataAcqComplete;
 
             if (CommonModule.m_nTaskProcess == 0)
             {
@@ -2396,9 +2403,9 @@ namespace itpak
             SafeWindow(() => FormFactory.FormGuidance.SetDataAcqPauseMode(false));
             WriteOperationLog(MeasureLog.OPE_TYPE.RESTART);
 
-            if (CommonModule.m_nCurGroupID != nPrevGroupID)
+            if (CommonModule.m_nCurGroupID != nPrevGroupID || bWasComplete)
             {
-                // 別の手順から再開
+                // 別の手順から再開 (or the task again after the run was complete)
                 StartTask(CommonModule.m_nCurGroupID - 1, false);
             }
             else
@@ -2426,14 +2433,6 @@ namespace itpak
                 return;
             }
             FinishDataAcq(CommonModule.m_bDataAcqComplete);
-        }
-
-        /// <summary>
-        /// 計測実行中
-        /// </summary>
-        public bool IsDataAcqRunning
-        {
-            get { return m_bDataAcqRunning; }
         }
 
         private void SavePausePoint()
@@ -2606,8 +2605,8 @@ namespace itpak
             }
             try
             {
-                bool bRet = DaqExcel.SetExcelProtect(!bEnable);
-                DaqExcel.SetScreenUpdating(0, true, true);
+                bool bRet = m_comExcel.SetExcelProtect(!bEnable);
+                m_comExcel.SetScreenUpdating(0, true, true);
                 return bRet;
             }
             catch (Exception ex)
@@ -2766,9 +2765,16 @@ namespace itpak
                 return;
             }
 
-            // 全手順終了
+            // 全手順終了: the simple mode (no pause) ends at once; a project run stays paused
+            // until it is resumed from a chosen cell or ended
             CommonModule.m_bDataAcqComplete = true;
-            FinishDataAcq(true);
+            if (m_bDaqSimpleMode)
+            {
+                FinishDataAcq(true);
+                return;
+            }
+            DataAcqPause();
+            SafeWindow(() => FormFactory.FormGuidance.UpdateMessageView(ResourceModule.gMessage31));
         }
 
         /// <summary>
@@ -3088,29 +3094,13 @@ namespace itpak
 
         #region 共通
         /// <summary>
-        /// 計測用のComExcel
-        /// </summary>
-        private ComExcel DaqExcel
-        {
-            get
-            {
-                if (m_daqExcel == null)
-                {
-                    m_daqExcel = new ComExcel();
-                    m_daqExcel.Init(this);
-                }
-                return m_daqExcel;
-            }
-        }
-
-        /// <summary>
         /// Excel起動 (as FormMainHelper does for the simple mode)
         /// </summary>
         private void StartDaqExcel()
         {
             if (!CommonModule.m_bRunExcel)
             {
-                bool retBool = DaqExcel.StartExcel();
+                bool retBool = m_comExcel.StartExcel();
                 if (m_oExcel != null)
                 {
                     m_oExcel.DisplayAlerts = false;
@@ -3119,7 +3109,7 @@ namespace itpak
             }
             if (CommonModule.m_bRunExcel && m_oExcel != null)
             {
-                DaqExcel.SetScreenUpdating(0, false, true);
+                m_comExcel.SetScreenUpdating(0, false, true);
             }
         }
 
@@ -3131,7 +3121,7 @@ namespace itpak
             try
             {
                 string strName = Path.GetFileName(strBook);
-                if (DaqExcel.ExistBook(strName))
+                if (m_comExcel.ExistBook(strName))
                 {
                     m_oBook = m_oBooks(strName);
                 }

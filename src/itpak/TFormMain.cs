@@ -1380,13 +1380,18 @@ namespace itpak
         /// <summary>
         /// Opens a workbook in Excel (started when needed), shows Excel and lists the book's
         /// worksheets in m_WorkSheetArray. Returns 0 when the book was opened here, 1 when it was
-        /// open already, -1 when it could not be opened.
+        /// open already or no book is named (no sheets then), -1 when it could not be opened.
         /// </summary>
         public int OpenWorkBook(string strPath)
         {
             const string methodName = "TFormMain.OpenWorkBook";
 
-            if (string.IsNullOrEmpty(strPath) || !File.Exists(strPath))
+            if (string.IsNullOrEmpty(strPath))
+            {
+                CommonModule.m_WorkSheetArray = new string[0];
+                return 1;
+            }
+            if (!File.Exists(strPath))
             {
                 CommonModule.DisplayError(ErrorOwner(), ResourceModule.gMessage25 + "\r\n" + ResourceModule.gBookName + " = " + strPath, ResourceModule.gCaption1);
                 return -1;
@@ -1675,9 +1680,9 @@ namespace itpak
             strResult = strBaseStart;
 
             int sRow, sCol, eRow, eCol, bRow, bCol;
-            if (!TryParseCell(strStartRange, out sRow, out sCol) ||
-                !TryParseCell(strEndRange, out eRow, out eCol) ||
-                !TryParseCell(strBaseStart, out bRow, out bCol))
+            if (!TryParseCellAddress(strStartRange, out sRow, out sCol) ||
+                !TryParseCellAddress(strEndRange, out eRow, out eCol) ||
+                !TryParseCellAddress(strBaseStart, out bRow, out bCol))
             {
                 return;
             }
@@ -1693,7 +1698,7 @@ namespace itpak
                 nRowOffset = 0;
             }
 
-            strResult = ToCellAddress(Math.Max(1, bRow + nRowOffset), Math.Max(1, bCol + nColOffset));
+            strResult = MakeCellAddress(Math.Max(1, bRow + nRowOffset), Math.Max(1, bCol + nColOffset));
         }
 
         /// <summary>
@@ -1954,102 +1959,14 @@ namespace itpak
 
         #region "セル番地"
         /// <summary>
-        /// Reads an A1 cell address ("B2", "$B$2") into a 1-based row and column.
-        /// </summary>
-        private static bool TryParseCell(string strCell, out int nRow, out int nCol)
-        {
-            nRow = 0;
-            nCol = 0;
-            if (string.IsNullOrEmpty(strCell))
-            {
-                return false;
-            }
-
-            string s = strCell.Replace("$", "").Trim().ToUpperInvariant();
-            int i = 0;
-            while (i < s.Length && s[i] >= 'A' && s[i] <= 'Z')
-            {
-                nCol = nCol * 26 + (s[i] - 'A' + 1);
-                i++;
-                if (nCol > 16384)
-                {
-                    return false;
-                }
-            }
-            if (i == 0 || i == s.Length)
-            {
-                return false;
-            }
-
-            for (; i < s.Length; i++)
-            {
-                if (s[i] < '0' || s[i] > '9')
-                {
-                    return false;
-                }
-                nRow = nRow * 10 + (s[i] - '0');
-                if (nRow > 1048576)
-                {
-                    return false;
-                }
-            }
-            return nRow >= 1;
-        }
-
-        /// <summary>
-        /// Reads "B2" or "B2:D5" into its top left and bottom right cells.
+        /// Reads "B2" or "B2:D5" into its top left and bottom right cells (TryParseCellRange).
         /// </summary>
         private static bool TryParseRange(string strRange, out int nRow1, out int nCol1, out int nRow2, out int nCol2)
         {
+            string[] cells = (strRange ?? string.Empty).Split(':');
             nRow1 = nCol1 = nRow2 = nCol2 = 0;
-            if (string.IsNullOrEmpty(strRange))
-            {
-                return false;
-            }
-
-            string[] cells = strRange.Split(':');
-            int r1, c1, r2, c2;
-            if (cells.Length == 1)
-            {
-                if (!TryParseCell(cells[0], out r1, out c1))
-                {
-                    return false;
-                }
-                r2 = r1;
-                c2 = c1;
-            }
-            else if (cells.Length == 2)
-            {
-                if (!TryParseCell(cells[0], out r1, out c1) || !TryParseCell(cells[1], out r2, out c2))
-                {
-                    return false;
-                }
-            }
-            else
-            {
-                return false;
-            }
-
-            nRow1 = Math.Min(r1, r2);
-            nRow2 = Math.Max(r1, r2);
-            nCol1 = Math.Min(c1, c2);
-            nCol2 = Math.Max(c1, c2);
-            return true;
-        }
-
-        /// <summary>
-        /// The A1 address of a 1-based row and column (row 2, column 28 gives "AB2").
-        /// </summary>
-        private static string ToCellAddress(int nRow, int nCol)
-        {
-            string strCol = string.Empty;
-            while (nCol > 0)
-            {
-                int n = (nCol - 1) % 26;
-                strCol = (char)('A' + n) + strCol;
-                nCol = (nCol - 1) / 26;
-            }
-            return strCol + nRow.ToString();
+            return cells.Length <= 2 && cells[cells.Length - 1].Length > 0
+                && TryParseCellRange(cells[0], cells[cells.Length - 1], out nRow1, out nCol1, out nRow2, out nCol2);
         }
         #endregion
     }
