@@ -540,6 +540,11 @@ namespace itpak
                                     GetPrivateProfileStringFnc(sGroupName, argsKey15, "", pBuffUWaveTDeviceID, pBuffUWaveTDeviceID.Capacity, strPath);
                                     localsUWaveTDeviceID = pBuffUWaveTDeviceID.ToString();
                                     m_GroupDataList[i].UWaveTDeviceID[j][0] = localsUWaveTDeviceID;
+                                    // The drive mode, which SaveITPAKConfigFile writes in key input projects too
+                                    string argsKey17 = "UWaveTDriveMode" + (j + 1) + "_" + 1.ToString();
+                                    GetPrivateProfileStringFnc(sGroupName, argsKey17, "", pBuffUWaveTDriveMode, pBuffUWaveTDriveMode.Capacity, strPath);
+                                    string sUWaveTDriveMode = pBuffUWaveTDriveMode.ToString();
+                                    m_GroupDataList[i].UWaveTDriveMode[j][0] = string.IsNullOrEmpty(sUWaveTDriveMode) ? 0 : int.Parse(sUWaveTDriveMode);
                                 }
                                 GetPrepareMeaseureInfo(sGroupName, strPath, m_GroupDataList[i], j, nReplaceDsp);
                             }
