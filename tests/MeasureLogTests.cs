@@ -31,7 +31,7 @@ namespace itpak.Tests
             m_log = Path.Combine(TempDir, "Task1_Book1.csv");
             LoginInfo.LoginUserId = "operator01";
             CommonModuleHelper.ClearUsbSTData();
-            CommonModuleHelper.AddUsbSTData("COM3", new USB_ST_DATA { SerialNo = "69999210", ProductCode = "100-10-210", Model = "ID-C112X" });
+            CommonModuleHelper.AddUsbSTData("COM3", new USB_ST_DATA { SerialNo = "69999210", ProductCode = "000-00-001", Model = "MODEL-1" });
         }
 
         public override void Dispose()
@@ -80,8 +80,8 @@ namespace itpak.Tests
             Assert.Equal(new byte[] { 0xEF, 0xBB, 0xBF }, new[] { bytes[0], bytes[1], bytes[2] });
             string[] rows = Rows();
             Assert.Equal(2, rows.Length);
-            Assert.Equal(new[] { "", ResourceModule.gOpeNameReq, "operator01", "69999210", "100-10-210", "ID-C112X" }, Fields(rows[0]).Skip(1));
-            Assert.Equal(new[] { "12.345mm", ResourceModule.gOpeNameRecv, "operator01", "69999210", "100-10-210", "ID-C112X" }, Fields(rows[1]).Skip(1));
+            Assert.Equal(new[] { "", ResourceModule.gOpeNameReq, "operator01", "69999210", "000-00-001", "MODEL-1" }, Fields(rows[0]).Skip(1));
+            Assert.Equal(new[] { "12.345mm", ResourceModule.gOpeNameRecv, "operator01", "69999210", "000-00-001", "MODEL-1" }, Fields(rows[1]).Skip(1));
             Assert.False(File.Exists(m_log + "_org"));
         }
 

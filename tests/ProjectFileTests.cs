@@ -113,8 +113,8 @@ namespace itpak.Tests
             g1.KousaDnVal[0] = "-0.050";
             g1.PreSeUnit[0] = "mm";
             g1.ST_Serial[0] = "69999210";
-            g1.ST_Code[0] = "100-10-210";
-            g1.ST_Model[0] = "ID-P0210";
+            g1.ST_Code[0] = "000-00-001";
+            g1.ST_Model[0] = "MODEL-2";
             g1.ST_UserMngNo[0] = "U7";
             g1.DeviceIDCount[1] = 2;
             g1.DeviceID[1] = new[] { "FSW-1", "FSW-2" };
@@ -182,8 +182,8 @@ namespace itpak.Tests
             Assert.Equal("-0.050", r1.KousaDnVal[0]);
             Assert.Equal("mm", r1.PreSeUnit[0]);
             Assert.Equal("69999210", r1.ST_Serial[0]);
-            Assert.Equal("100-10-210", r1.ST_Code[0]);
-            Assert.Equal("ID-P0210", r1.ST_Model[0]);
+            Assert.Equal("000-00-001", r1.ST_Code[0]);
+            Assert.Equal("MODEL-2", r1.ST_Model[0]);
             Assert.Equal("U7", r1.ST_UserMngNo[0]);
             Assert.Equal(new[] { "FSW-3" }, r1.FSWID[0]);
             Assert.Equal(new[] { 2 }, r1.FSWFunction[0]);
