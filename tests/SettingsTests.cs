@@ -107,5 +107,19 @@ namespace itpak.Tests
             Assert.Equal(1, CommonModule.m_loginEnable);
             Assert.Equal(1, CommonModule.m_checkUsbDonglue);
         }
+
+        // The settings window's quick-menu and device-select buttons take their captions from
+        // the chosen language's texts.
+        [Fact]
+        public void TheLanguageGivesTheSettingsWindowsButtonsTheirCaptions()
+        {
+            ResourceModule.gBtnNameQuick = null;
+            ResourceModule.gBtnNameKikiSelect = null;
+
+            CommonModule.SetInitCulture("en-US");
+
+            Assert.Equal("Quick Menu", ResourceModule.gBtnNameQuick);
+            Assert.Equal("Device Selection", ResourceModule.gBtnNameKikiSelect);
+        }
     }
 }

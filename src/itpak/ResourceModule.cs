@@ -1058,6 +1058,7 @@ namespace itpak
             gLbMainError = Resources.ssLbMainError;
             gLbMainBatteryLow = Resources.ssLbMainBatteryLow;
             gLbMainKouseiAlm = Resources.ssLbMainKouseiAlm;
+            gBtnNameQuick = Resources.sQuickMenu;
             gTabAllSet = Resources.ssTabAllSet;
             gTabOneSet = Resources.ssTabOneSet;
             gTabControl = Resources.ssTabControl;
@@ -1084,6 +1085,7 @@ namespace itpak
             gLbKikiSelect = Resources.sDeviceInformation;
             gLbType = Resources.ssLbType;
             gLbSerialNo = Resources.ssLbSerialNo;
+            gBtnNameKikiSelect = Resources.saKikiSelectTitle;
             gBtnNameCancel = Resources.ssBtnNameCancel;
 
             // A fresh ComPortManage is created only to reach the "GROUP_PAGE" setting group. Its

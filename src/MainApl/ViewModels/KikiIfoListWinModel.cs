@@ -139,7 +139,8 @@ namespace MainApl.ViewModels
             if (ListupVCP.gITVCPItemList.Count > 0)
             {
                 // j is the 1-based row number shown to the user and counts only rows that are
-                // listed. z is the index into ComPortManage.ConnectRetCodeArray.
+                // listed. z is the index into ComPortManage.ConnectRetCodeArray, one entry per
+                // device of m_VCPITDevicesInfo, skipped ones included.
                 int j = 0;
                 int z = 0;
                 // IsDevExists is only set to true in this loop. If every device is skipped here,
@@ -149,8 +150,7 @@ namespace MainApl.ViewModels
                     // 選択画面の場合は Specolの機器情報を表示しない
                     if (PageTyp == TYPE_SELECT && item.Type == "FSW")
                     {
-                        // z is not incremented on this path, so any later device reads the status
-                        // code of the skipped one.
+                        z++;
                         continue;
                     }
 
@@ -274,7 +274,6 @@ namespace MainApl.ViewModels
                     // 入力文字エラー
                     kvals.InputValErrList.Add(string.Empty);        // デバイスNo
                     PageItem.ListBoxItems.Add(kvals);
-                    // Advances only for listed rows.
                     z++;
                 }
             }

@@ -351,13 +351,12 @@ namespace SetApl.ViewModels
             //送信動作を行う
             try
             {
-                // recvStr is filled through the out parameter on the worker thread. If the call
-                // throws, retcode stays 0 and recvStr keeps its last value.
                 retcode = await Task.Run(() => OneSetReadKikiInfoModel.CommnadStrSend(sendStr, out recvStr));
             }
             catch (Exception e)
             {
                 ComLogger.Log.Exception(fnc, e);
+                retcode = ComStatusCode.RET_ERR_SEND;
                 CommonModule.DisplayError(ComFactory.SetAplMainWindow, string.Format(ResourceModule.gMes100, e.Message), ResourceModule.gCaption1);
             }
             //完了カラー通信開始をセットする

@@ -160,8 +160,6 @@ namespace SetApl.ViewModels
             WinProgressBarModel barModel = ComFactory.WinProgressBarModel;
             int retcode = 0;
 
-            // GetAll runs off the UI thread. After an exception retcode stays 0, so the status bar
-            // and message dialog report success after the error dialog.
             try
             {
                 // ステータスバー表示更新
@@ -179,6 +177,7 @@ namespace SetApl.ViewModels
             catch (Exception e)
             {
                 ComLogger.Log.Exception(fnc, e);
+                retcode = -101;
                 itpak.CommonModule.DisplayError(ComFactory.SetAplMainWindow, string.Format(itpak.ResourceModule.gErrMessage14, e.Message), itpak.ResourceModule.gCaption1);
             }
 
