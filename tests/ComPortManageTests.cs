@@ -7,8 +7,8 @@ namespace itpak.Tests
 {
     /// <summary>
     /// The parsing of instrument replies and errors. Sending and receiving can't run under Mono:
-    /// ComPortManage.Open creates the port through ComFactory, and RecvDigimatic/RecvTwoWay name
-    /// FormGuidance; both classes hold WPF parts that Mono can't load.
+    /// ComPortManage.Open creates the port through ComFactory, and ComPortManage's receive methods
+    /// name FormGuidance; both classes hold WPF parts that Mono can't load.
     /// </summary>
     public class ComPortManageTests : ProgramTest
     {

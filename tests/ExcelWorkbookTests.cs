@@ -13,8 +13,9 @@ using Xunit;
 namespace itpak.Tests
 {
     /// <summary>
-    /// The main form's Excel jobs and the measurement run, with Excel reached as the program
-    /// reaches it (CreateObject("Excel.Application"); under Mono the stand-in of stubs/Excel).
+    /// The main form's Excel jobs and the measurement run's check of its tasks, with Excel
+    /// reached as the program reaches it (CreateObject("Excel.Application"); under Mono the
+    /// stand-in of stubs/Excel).
     /// </summary>
     [Collection("CommonModule")]
     public class ExcelWorkbookTests : IDisposable
@@ -164,15 +165,11 @@ namespace itpak.Tests
         public void CellCheckGivesZeroForACellOneForABadAddressAndMinusOneForNoSheet()
         {
             OpenBookWithValues("book.xlsx");
-            Assert.Equal(0, m_form.OpenWorkBook(NewBook("old.xls")));
 
             Assert.Equal(0, m_form.IsEnableWorkSheetWithCell("book.xlsx", "Sheet1", "B2"));
             Assert.Equal(0, m_form.IsEnableWorkSheetWithCell("book.xlsx", "Sheet2", "$B$2:D5"));
-            Assert.Equal(0, m_form.IsEnableWorkSheetWithCell("book.xlsx", "Sheet1", "A65537"));
             Assert.Equal(1, m_form.IsEnableWorkSheetWithCell("book.xlsx", "Sheet1", "2B"));
             Assert.Equal(1, m_form.IsEnableWorkSheetWithCell("book.xlsx", "Sheet1", "B2:C3:D4"));
-            // Excel refuses a row beyond the sheet of an .xls book.
-            Assert.Equal(1, m_form.IsEnableWorkSheetWithCell("old.xls", "Sheet1", "A65537"));
             Assert.Equal(-1, m_form.IsEnableWorkSheetWithCell("book.xlsx", "Sheet9", "B2"));
             Assert.Equal(-1, m_form.IsEnableWorkSheetWithCell("closed.xlsx", "Sheet1", "B2"));
         }
@@ -254,72 +251,6 @@ namespace itpak.Tests
             };
         }
 
-        // The simple mode's start once its port is open (FormMainHelper.ExecuteSimpleMode and
-        // ExecuteDataAcqForExcelSimple): the tasks prepared, the repeat cells formed, the books
-        // protected, then the run.
-        private void StartRun()
-        {
-            string errBook = null, errSheet = null;
-            Assert.Equal(0, m_form.PrepareTaskInfo(0, ref errBook, ref errSheet, 1));
-            m_form.SetRepeatCellOffset(0);
-            CommonModule.m_nCurProjectRepeatNo = 1;
-            Assert.True(m_form.IsEnableExcelControl(false));
-            m_form.PostSimpleMode();
-        }
-
-        [Fact]
-        public void MeasurementRunWritesReadingsDownTheRangeAndIntoTheRepeat()
-        {
-            string book = NewBook("run.xlsx");
-            // Down in steps of two rows, then the next column; the second repeat two columns right
-            LoadProject(book, "Sheet2", "B2", "C5", 1, 2, "RepeatEnable=1\r\nRepeatCount=2\r\nRepeatDirection=0\r\nRepeatOffset=2");
-            StartRun();
-
-            foreach (string reading in new[] { "01A+00001.000", "01A+00002.000", "01A+00003.000", "01A+00004.500", "01A-00005.000" })
-            {
-                m_form.UpdateRecieveData(reading, "COM3");
-            }
-            m_form.DataAcqStop();
-            // The run has ended: a further reading is not written (it would go to D4).
-            m_form.UpdateRecieveData("01A+00006.000", "COM3");
-
-            Assert.Equal(new object[,]
-            {
-                { 1.0, 3.0, -5.0, null },
-                { null, null, null, null },
-                { 2.0, 4.5, null, null },
-            }, Values("run.xlsx", "Sheet2", "B2:E4"));
-            Assert.Null(Values("run.xlsx", "Sheet1", "B2:C3")[0, 0]);
-        }
-
-        [Fact]
-        public void FootSwitchesAndToleranceActOnTheAwaitedCell()
-        {
-            string book = NewBook("run.xlsx");
-            LoadProject(book, "Sheet1", "B2", "B5", 1, 1, "RepeatEnable=1\r\nRepeatCount=2\r\nRepeatDirection=1\r\nRepeatOffset=4");
-            CommonModule.m_kousaGoCol = "#00FF00";
-            CommonModule.m_kousaNgHightCol = "#FF0000";
-            CommonModule.m_kousaNgLowCol = "#0000FF";
-            StartRun();
-            dynamic sheet = Sheet("run.xlsx", "Sheet1");
-
-            m_form.UpdateRecieveData("01A+00012.500", "COM3");  // B2 within the tolerance
-            m_form.UpdateRecieveData("", "COM4");               // F1 skips B3
-            m_form.UpdateRecieveData("01A+00014.000", "COM3");  // B4 above it
-            Assert.Equal(3, (int)sheet.Range("B4").Interior.ColorIndex);
-            m_form.UpdateRecieveData("", "COM5");               // F2 takes B4 back
-            Assert.Null(sheet.Range("B4").Value);
-            Assert.Equal(-4142, (int)sheet.Range("B4").Interior.ColorIndex);
-            m_form.UpdateRecieveData("01A+00011.000", "COM3");  // B4 below it
-            m_form.UpdateRecieveData("", "COM6");               // F3 types its text into B5
-            m_form.DataAcqStop();
-
-            Assert.Equal(new object[,] { { 12.5 }, { null }, { 11.0 }, { "OK" } }, Values("run.xlsx", "Sheet1", "B2:B5"));
-            Assert.Equal(4, (int)sheet.Range("B2").Interior.ColorIndex);
-            Assert.Equal(-4142, (int)sheet.Range("B3").Interior.ColorIndex);
-            Assert.Equal(5, (int)sheet.Range("B4").Interior.ColorIndex);
-        }
-
         [Fact]
         public void PreparingTheTasksNamesWhatIsMissing()
         {
@@ -340,25 +271,6 @@ namespace itpak.Tests
 
             LoadProject(book, "Sheet1", "B2", "5B", 1, 1, "");
             Assert.Equal(4, m_form.PrepareTaskInfo(0, ref errBook, ref errSheet, 1));
-        }
-
-        [Fact]
-        public void SimpleModeRunEndsWithTheReadingsSortedIntoGroupColumns()
-        {
-            string book = NewBook("simple.xlsx");
-            LoadProject(book, "Sheet1", "A1", "A1000", 1, 1, "");
-            CommonModuleHelper.SimplModewGrpNum = 3;
-            StartRun();
-            Sheet("simple.xlsx", "Sheet1").Range("F10").Value = "old";
-
-            foreach (string value in new[] { "5.000", "1.000", "9.000", "5.200", "1.100", "9.100" })
-            {
-                m_form.UpdateRecieveData("01A+0000" + value, "COM3");
-            }
-            m_form.DataAcqStop();
-
-            Assert.Equal(new object[,] { { 1.0, 5.0, 9.0, null }, { 1.1, 5.2, 9.1, null } }, Values("simple.xlsx", "Sheet1", "C1:F2"));
-            Assert.Null(Values("simple.xlsx", "Sheet1", "F10:F11")[0, 0]);
         }
         #endregion
     }

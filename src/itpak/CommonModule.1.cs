@@ -431,7 +431,7 @@ namespace itpak
         }
 
         /// <summary>
-        /// Appends a U-WAVE status reply (status 00, which carries the battery state) to
+        /// Appends a UWR status reply (status 00, which carries the battery state) to
         /// itpak-battery.log beside the executable.
         /// </summary>
         /// <param name="recvData">受信データ (trailing CR removed)</param>

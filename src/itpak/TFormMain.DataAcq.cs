@@ -16,8 +16,7 @@ namespace itpak
     /// serial ports and their receive events, writing each reading into the next cell of its task
     /// (or typing it as keystrokes), the foot switches, the interval timer, pause and resume, and
     /// the end of the run. The guidance window (FormGuidance) only shows the state and calls the
-    /// DataAcq* methods below; every call into it goes through SafeWindow, so the run logic
-    /// itself does not need the window.
+    /// DataAcq* methods below.
     /// </summary>
     public partial class TFormMain : Form
     {
@@ -103,7 +102,7 @@ namespace itpak
             m_daqOwner = owner;
             m_strLastDispData = string.Empty;
             m_strLastKeyText = string.Empty;
-            SafeWindow(() => FormFactory.FormGuidance.SetMode(ComConstant.SCR_MODE.eNormal));
+            FormFactory.FormGuidance.SetMode(ComConstant.SCR_MODE.eNormal);
 
             //-----------------------------
             //***対象機器のCOMを関連付け***
@@ -250,7 +249,7 @@ namespace itpak
         /// </summary>
         private bool InitDataAcqState()
         {
-            SafeWindow(() => FormFactory.FormGuidance.SetDataAcqPauseMode(false));
+            FormFactory.FormGuidance.SetDataAcqPauseMode(false);
             CommonModule.m_bDataAcqPause = false;
 
             int nRepeat = GetRepeatCount();
@@ -1317,7 +1316,7 @@ namespace itpak
 
         /// <summary>
         /// The value written for a reading: a one-way frame "01A+00012.345", a two-way value
-        /// "12.345mm" or a U-WAVE frame "DT1..." gives the number; anything else its text.
+        /// "12.345mm" or a UWR frame "DT1..." gives the number; anything else its text.
         /// </summary>
         internal static void ConvertExcelValue(string strData, string strComPort, out object value, out string strDisp)
         {
@@ -1439,7 +1438,7 @@ namespace itpak
         }
 
         /// <summary>
-        /// U-WAVEのチャンネル ("DT1" + channel + group ...), -1 when the frame has none.
+        /// UWAVETのチャンネル ("DT1" + channel + group ...), -1 when the frame has none.
         /// </summary>
         private static int GetUWaveChannel(string strData)
         {
@@ -1598,10 +1597,10 @@ namespace itpak
         {
             string strBook = CommonModule.m_GroupDataList[g].ExcelBookName[k];
             string strSheet = CommonModule.m_GroupDataList[g].ExcelSheetName[k];
-            SafeWindow(() => FormFactory.FormGuidance.EnableViewButtonStatus(false));
+            FormFactory.FormGuidance.EnableViewButtonStatus(false);
             string strMsg = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + strBook + "\r\n" + ResourceModule.gSheetname + " = " + strSheet;
             CommonModule.DisplayError(this, strMsg, ResourceModule.gCaption1);
-            SafeWindow(() => FormFactory.FormGuidance.EnableViewButtonStatus(true));
+            FormFactory.FormGuidance.EnableViewButtonStatus(true);
         }
 
         /// <summary>
@@ -1771,7 +1770,7 @@ namespace itpak
 
             m_bOnErrorDaq = true;
             DialogResult result;
-            SafeWindow(() => FormFactory.FormGuidance.EnableViewButtonStatus(false));
+            FormFactory.FormGuidance.EnableViewButtonStatus(false);
             try
             {
                 using (var dlg = new ErrorConfirmDlg())
@@ -1782,7 +1781,7 @@ namespace itpak
             }
             finally
             {
-                SafeWindow(() => FormFactory.FormGuidance.EnableViewButtonStatus(true));
+                FormFactory.FormGuidance.EnableViewButtonStatus(true);
                 m_bOnErrorDaq = false;
             }
 
@@ -1942,7 +1941,7 @@ namespace itpak
 
         /// <summary>
         /// 要求対象の機器 { COM port, device ID }: devices that answer a request (measuring
-        /// devices on a wire; U-WAVE sends by itself).
+        /// devices on a wire; UWR sends by itself).
         /// </summary>
         private List<string[]> CollectQueryTargets(int g, int nExcelIndex)
         {
@@ -2028,7 +2027,7 @@ namespace itpak
         }
 
         /// <summary>
-        /// A wired measuring device that is open (ITN, DP1): U-WAVE receivers and foot switches
+        /// A wired measuring device that is open (ITN, DP1): UWR receivers and FSW foot switches
         /// are not asked.
         /// </summary>
         private static bool IsQueryDevicePort(string strComPort)
@@ -2361,7 +2360,7 @@ namespace itpak
             }
             SavePausePoint();
             CommonModule.m_bDataAcqPause = true;
-            SafeWindow(() => FormFactory.FormGuidance.SetDataAcqPauseMode(true));
+            FormFactory.FormGuidance.SetDataAcqPauseMode(true);
             if (!CommonModule.m_bDataAcqComplete)
             {
                 WriteOperationLog(MeasureLog.OPE_TYPE.STOP);
@@ -2400,7 +2399,7 @@ namespace itpak
             }
 
             CommonModule.m_bDataAcqPause = false;
-            SafeWindow(() => FormFactory.FormGuidance.SetDataAcqPauseMode(false));
+            FormFactory.FormGuidance.SetDataAcqPauseMode(false);
             WriteOperationLog(MeasureLog.OPE_TYPE.RESTART);
 
             if (CommonModule.m_nCurGroupID != nPrevGroupID || bWasComplete)
@@ -2425,7 +2424,7 @@ namespace itpak
         {
             if (!m_bDataAcqRunning)
             {
-                SafeWindow(() => FormFactory.FormGuidance.HideGuidance());
+                FormFactory.FormGuidance.HideGuidance();
                 return;
             }
             if (!m_bDaqSimpleMode && CommonModule.DisplayQuestion(this, ResourceModule.gMessage14, ResourceModule.gCaption2, 1) != (int)DialogResult.Yes)
@@ -2736,7 +2735,7 @@ namespace itpak
         {
             int g = CommonModule.m_nCurGroupID - 1;
             StopElapsedTimer();
-            SafeWindow(() => FormFactory.FormGuidance.UpdateMessageView(ResourceModule.gMessage32));
+            FormFactory.FormGuidance.UpdateMessageView(ResourceModule.gMessage32);
 
             if (g + 1 < CommonModule.m_GroupDataList.Length)
             {
@@ -2774,7 +2773,7 @@ namespace itpak
                 return;
             }
             DataAcqPause();
-            SafeWindow(() => FormFactory.FormGuidance.UpdateMessageView(ResourceModule.gMessage31));
+            FormFactory.FormGuidance.UpdateMessageView(ResourceModule.gMessage31);
         }
 
         /// <summary>
@@ -2798,7 +2797,7 @@ namespace itpak
             m_bDataAcqRunning = false;
             CommonModule.m_bDataAcqPause = false;
             CommonModule.m_bElapsedTimerOn = false;
-            SafeWindow(() => FormFactory.FormGuidance.HideGuidance());
+            FormFactory.FormGuidance.HideGuidance();
 
             if (CommonModule.m_nTaskProcess == 0 && m_oExcel != null)
             {
@@ -2825,11 +2824,11 @@ namespace itpak
             if (CommonModule.m_nTaskProcess == 0 && m_bDaqQuickMode)
             {
                 // 保存ボタンを有効にする
-                SafeWindow(() => CommonModule.FormMenu.EnableQuickSaveFileButtons(true));
+                CommonModule.FormMenu.EnableQuickSaveFileButtons(true);
             }
             if (m_bDaqQuickMode && m_daqOwner == null)
             {
-                SafeWindow(() => RestoreDaqOwner(CommonModule.FormMenu));
+                RestoreDaqOwner(CommonModule.FormMenu);
             }
             else
             {
@@ -2856,19 +2855,16 @@ namespace itpak
             {
                 return;
             }
-            SafeWindow(() =>
+            var menu = owner as TFormMenu;
+            if (menu != null)
             {
-                var menu = owner as TFormMenu;
-                if (menu != null)
-                {
-                    menu.ShowCommand();
-                    return;
-                }
-                dynamic winObj = owner;
-                CommonModuleHelper.SetTopMost(winObj, true);
-                winObj.Show();
-                CommonModuleHelper.SetTopMost(winObj, false);
-            });
+                menu.ShowCommand();
+                return;
+            }
+            dynamic winObj = owner;
+            CommonModuleHelper.SetTopMost(winObj, true);
+            winObj.Show();
+            CommonModuleHelper.SetTopMost(winObj, false);
         }
         #endregion
 
@@ -2907,7 +2903,7 @@ namespace itpak
                 FormMainHelper.TimerReset(false);
             }
             CommonModule.m_bElapsedTimerOn = false;
-            SafeWindow(() => FormFactory.FormGuidance.UpdateTimerView(string.Empty));
+            FormFactory.FormGuidance.UpdateTimerView(string.Empty);
         }
 
         private void ElapsedTimer_Tick(object sender, EventArgs e)
@@ -2926,7 +2922,7 @@ namespace itpak
 
             TimeSpan left = TimeSpan.FromMilliseconds(Math.Max(0, (double)(m_timerCountMax + 2 - m_timerCount) * m_elapsedTimer.Interval));
             string strView = string.Format("{0} {1:00}:{2:00}:{3:00}  ({4}/{5})", ResourceModule.gTimeLeft, (int)left.TotalHours, left.Minutes, left.Seconds, CommonModule.m_nCurElapsedTimerCount, CommonModule.m_nElapsedTimerMaxCount);
-            SafeWindow(() => FormFactory.FormGuidance.UpdateTimerView(strView));
+            FormFactory.FormGuidance.UpdateTimerView(strView);
         }
 
         /// <summary>
@@ -3006,13 +3002,10 @@ namespace itpak
                 ComLogger.Log.Exception("FormMain.UpdateGuidanceButtonView", ex);
             }
 
-            SafeWindow(() =>
-            {
-                FormGuidance guidance = FormFactory.FormGuidance;
-                guidance.UpdateTaskView(strTitle, strTarget, strData);
-                guidance.SetButtonView(bQuery, bCancel, bSkip, bDevCmd);
-                guidance.ShowGuidance();
-            });
+            FormGuidance guidance = FormFactory.FormGuidance;
+            guidance.UpdateTaskView(strTitle, strTarget, strData);
+            guidance.SetButtonView(bQuery, bCancel, bSkip, bDevCmd);
+            guidance.ShowGuidance();
         }
 
         /// <summary>
@@ -3062,33 +3055,10 @@ namespace itpak
             var names = new List<string>();
             foreach (string id in ids.Take(3))
             {
-                string strName = string.Empty;
-                try
-                {
-                    strName = CommonModule.GetITNameProfileFromDeviceID(id, nDeviceType);
-                }
-                catch (Exception)
-                {
-                }
+                string strName = CommonModule.GetITNameProfileFromDeviceID(id, nDeviceType);
                 names.Add(string.IsNullOrEmpty(strName) ? id : id + " " + strName);
             }
             return string.Join(", ", names);
-        }
-
-        /// <summary>
-        /// Calls into the guidance window and the quick menu. Both host WPF controls, which do
-        /// not exist everywhere (Mono); a failure there is logged and the run goes on.
-        /// </summary>
-        private static void SafeWindow(Action action)
-        {
-            try
-            {
-                action();
-            }
-            catch (Exception ex)
-            {
-                ComLogger.Log.Exception("FormMain.SafeWindow", ex);
-            }
         }
         #endregion
 

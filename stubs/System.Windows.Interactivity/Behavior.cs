@@ -1,6 +1,5 @@
 // Stand-in for the Blend SDK's System.Windows.Interactivity.Behavior<T> (not served by any registry here).
 // Only what the program calls: AssociatedObject, OnAttached and OnDetaching.
-using System;
 using System.Windows;
 
 namespace System.Windows.Interactivity
@@ -8,20 +7,6 @@ namespace System.Windows.Interactivity
     public abstract class Behavior<T> : DependencyObject where T : DependencyObject
     {
         public T AssociatedObject { get; private set; }
-
-        public void Attach(DependencyObject dependencyObject)
-        {
-            if (AssociatedObject != null)
-                throw new InvalidOperationException("The behavior is already attached.");
-            AssociatedObject = (T)dependencyObject;
-            OnAttached();
-        }
-
-        public void Detach()
-        {
-            OnDetaching();
-            AssociatedObject = null;
-        }
 
         protected virtual void OnAttached()
         {
