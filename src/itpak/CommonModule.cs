@@ -316,6 +316,9 @@ namespace itpak
         public const int WM_NCHITTEST = 0x84;
         public const int MA_NOACTIVATE = 3;
         public const int WM_SETREDRAW = 0xB;
+        // hookctrl.dll: a task's function key pressed during a run (WM_APP + 1; wParam 0 request,
+        // 1 cancel, 2 skip)
+        public const int WM_HOOKKEY = 0x8001;
         public const int WA_INACTIVE = 0;
         public const int WA_ACTIVE = 1;
         public const int WA_CLICKACTIVE = 2;

@@ -56,6 +56,8 @@ namespace itpak
         private string m_strLastDispData = string.Empty;
         // キー入力で最後に送った文字列 (kept for Cancel when the task sends no control key)
         private string m_strLastKeyText = string.Empty;
+        // ファンクションキーのフック (hooklib) がこのウィンドウに通知中
+        private bool m_bFunctionKeyHook;
 
         // One written cell, kept so that Cancel can take it back.
         private struct DaqEntry
@@ -1892,6 +1894,71 @@ namespace itpak
         }
         #endregion
 
+        #region ファンクションキー (hooklib, hookctrl.dll)
+        /// <summary>
+        /// ファンクションキー: the task's keys for request, cancel and skip (FunctionKeyOption
+        /// 0 = "-", n = Fn) go to the keyboard hook, which is given this window when the first
+        /// task with a key starts and is reset when the run moves to another task.
+        /// </summary>
+        private void SetFunctionKeyHook(int[] keys)
+        {
+            if (m_bFunctionKeyHook)
+            {
+                hooklib.resethook();
+            }
+            else if (keys.Any(n => n > 0))
+            {
+                hooklib.initHook(Handle.ToInt32());
+                m_bFunctionKeyHook = true;
+            }
+            if (keys.Length > 0 && keys[0] > 0)
+            {
+                hooklib.setQueryHook(CommonModule.VK_F1 + keys[0] - 1);
+            }
+            if (keys.Length > 1 && keys[1] > 0)
+            {
+                hooklib.setCancelHook(CommonModule.VK_F1 + keys[1] - 1);
+            }
+            if (keys.Length > 2 && keys[2] > 0)
+            {
+                hooklib.setSkipHook(CommonModule.VK_F1 + keys[2] - 1);
+            }
+        }
+
+        private void FreeFunctionKeyHook()
+        {
+            if (m_bFunctionKeyHook)
+            {
+                hooklib.freehook();
+                m_bFunctionKeyHook = false;
+            }
+        }
+
+        /// <summary>
+        /// The hook's notice of a function key starts what the guidance window's button starts.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == CommonModule.WM_HOOKKEY)
+            {
+                switch (m.WParam.ToInt32())
+                {
+                    case 0:
+                        DataAcqQuery();
+                        break;
+                    case 1:
+                        DataAcqCancel();
+                        break;
+                    case 2:
+                        DataAcqSkip();
+                        break;
+                }
+                return;
+            }
+            base.WndProc(ref m);
+        }
+        #endregion
+
         #region ガイダンス操作 (called by FormGuidance)
         /// <summary>
         /// データ要求: the devices whose readings are awaited are asked for one.
@@ -2645,6 +2712,7 @@ namespace itpak
             m_bNextTaskWating = false;
 
             CommonModule.GROUP_DATA gd = CommonModule.m_GroupDataList[g];
+            SetFunctionKeyHook(gd.FunctionKeyOption ?? new int[0]);
             if (CommonModule.m_nTaskProcess == 0 && gd.TaskType == 1 && CommonModule.m_nElapsedTimerEnable == 1)
             {
                 StartElapsedTimer();
@@ -2794,6 +2862,7 @@ namespace itpak
                 SavePausePoint();
             }
             CloseTaskComm();
+            FreeFunctionKeyHook();
             m_bDataAcqRunning = false;
             CommonModule.m_bDataAcqPause = false;
             CommonModule.m_bElapsedTimerOn = false;
