@@ -1911,17 +1911,13 @@ namespace itpak
                 hooklib.initHook(Handle.ToInt32());
                 m_bFunctionKeyHook = true;
             }
-            if (keys.Length > 0 && keys[0] > 0)
+            Action<int>[] setHooks = { hooklib.setQueryHook, hooklib.setCancelHook, hooklib.setSkipHook };
+            for (int i = 0; i < keys.Length && i < setHooks.Length; i++)
             {
-                hooklib.setQueryHook(CommonModule.VK_F1 + keys[0] - 1);
-            }
-            if (keys.Length > 1 && keys[1] > 0)
-            {
-                hooklib.setCancelHook(CommonModule.VK_F1 + keys[1] - 1);
-            }
-            if (keys.Length > 2 && keys[2] > 0)
-            {
-                hooklib.setSkipHook(CommonModule.VK_F1 + keys[2] - 1);
+                if (keys[i] > 0)
+                {
+                    setHooks[i](CommonModule.VK_F1 + keys[i] - 1);
+                }
             }
         }
 
