@@ -227,27 +227,19 @@ namespace itpak.Tests
         }
 
         #region 計測 (the measurement run)
-        private static CommonModule.USBIT_DATA Device(string id, string type, string port)
-        {
-            return new CommonModule.USBIT_DATA { DeviceID = id, Type = type, ComPort = port, Enabled = true };
-        }
-
-        // A project of one sequential task: readings of D1 (COM3), text "OK" of foot switch F3
-        // (COM6), foot switches F1 skip (COM4) and F2 cancel (COM5).
-        private void LoadProject(string book, string sheet, string start, string end, int direction, int offset, string common)
+        // A project of one sequential task that writes the readings of D1 (COM3) into a range.
+        private void LoadProject(string book, string sheet, string start, string end)
         {
             string it3 = Path.Combine(m_dir, "project.it3");
             File.WriteAllText(it3, string.Join("\r\n",
-                "[Common Info]", "TaskGroupCount=1", "TaskGroupName1=Task1", "TaskProcess=0", "ReplaceDecimalSeparator=0", common,
+                "[Common Info]", "TaskGroupCount=1", "TaskGroupName1=Task1", "TaskProcess=0", "ReplaceDecimalSeparator=0",
                 "[Task1]", "TaskType=0", "ExcelCount=1", "ExcelBookName1=" + book, "ExcelSheetName1=" + sheet,
-                "CellRangeStart1=" + start, "CellRangeEnd1=" + end, "CellDirection1=" + direction, "CellOffset1=" + offset,
-                "DeviceAssign=0", "DeviceCount=2", "DeviceType1=0", "DeviceID1_1=D1", "KousaUpVal1_1=13", "KousaLowVal1_1=12",
-                "DeviceType2=1", "DeviceIDCount2=1", "DeviceID2_1=F3", "TextData2_1=OK",
-                "[FSW Info1]", "FSWCount1=2", "FSWID1_1=F1", "FSWFunction1_1=2", "FSWID1_2=F2", "FSWFunction1_2=1", ""), Encoding.Unicode);
+                "CellRangeStart1=" + start, "CellRangeEnd1=" + end, "CellDirection1=1", "CellOffset1=1",
+                "DeviceAssign=0", "DeviceCount=1", "DeviceType1=0", "DeviceID1_1=D1", ""), Encoding.Unicode);
             Assert.Equal(1, CommonModule.LoadITPAKConfigFile(it3));
             CommonModule.m_VCPITDevicesInfo = new[]
             {
-                Device("D1", "ITN", "COM3"), Device("F1", "FSW", "COM4"), Device("F2", "FSW", "COM5"), Device("F3", "FSW", "COM6"),
+                new CommonModule.USBIT_DATA { DeviceID = "D1", Type = "ITN", ComPort = "COM3", Enabled = true },
             };
         }
 
@@ -257,19 +249,19 @@ namespace itpak.Tests
             string book = NewBook("run.xlsx");
             string errBook = null, errSheet = null;
 
-            LoadProject(book, "Sheet1", "B2", "B5", 1, 1, "");
+            LoadProject(book, "Sheet1", "B2", "B5");
             m_form.QuitExcelObject();
             Assert.Equal(3, m_form.PrepareTaskInfo(0, ref errBook, ref errSheet, 0));
 
-            LoadProject(Path.Combine(m_dir, "missing.xlsx"), "Sheet1", "B2", "B5", 1, 1, "");
+            LoadProject(Path.Combine(m_dir, "missing.xlsx"), "Sheet1", "B2", "B5");
             Assert.Equal(1, m_form.PrepareTaskInfo(0, ref errBook, ref errSheet, 1));
             Assert.Equal(Path.Combine(m_dir, "missing.xlsx"), errBook);
 
-            LoadProject(book, "Sheet9", "B2", "B5", 1, 1, "");
+            LoadProject(book, "Sheet9", "B2", "B5");
             Assert.Equal(2, m_form.PrepareTaskInfo(0, ref errBook, ref errSheet, 1));
             Assert.Equal("Sheet9", errSheet);
 
-            LoadProject(book, "Sheet1", "B2", "5B", 1, 1, "");
+            LoadProject(book, "Sheet1", "B2", "5B");
             Assert.Equal(4, m_form.PrepareTaskInfo(0, ref errBook, ref errSheet, 1));
         }
         #endregion
