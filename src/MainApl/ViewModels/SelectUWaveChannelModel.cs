@@ -50,7 +50,7 @@ namespace MainApl.ViewModels
                 if (m_infoVal.PropValList[12].Equals(val.PropValList[12]))
                 {
                     // 機器型式情報が前回と同じ場合は変更なしの扱いとする
-                    PageItem.IsEnableOKBtn.Value = true;
+                    PageItem.IsEnableOKBtn.Value = !string.IsNullOrEmpty(PageItem.ChannelLabel.Value);
                 }
                 else
                 {
