@@ -82,12 +82,12 @@ namespace itpak
                     sSplitPNPDeviceID = sPNPDeviceID.Split(new string[] { "(", ")", @"\", "&", "_", "+" }, StringSplitOptions.None);
 
                     sPort = sSplitCaption[1];
-                    if (sSplitPNPDeviceID.Length > 3)
+                    if (sSplitPNPDeviceID.Length > 5)
                     {
 
                         // The split also cuts on "&", "_" and "+", so index 5 is the serial
-                        // segment and index 4 the product ID. A device ID with only four or five
-                        // parts passes the length check and throws here.
+                        // segment and index 4 the product ID. A device ID with fewer than six
+                        // parts is skipped by the length check.
                         strSerial = sSplitPNPDeviceID[5];
                         sVID_F005 = sSplitPNPDeviceID[4];
 
