@@ -257,6 +257,7 @@ namespace itpak
 				this.combobox_VFKey_Query.Items.Add(sFKEy);
 				this.combobox_VFKey_Cancel.Items.Add(sFKEy);
 				this.combobox_VFKey_Skip.Items.Add(sFKEy);
+				this.combobox_VFKey_Query_KeyEmu.Items.Add(sFKEy);
 			}
 			this.combobox_VFKey_Query.SelectedIndex = 0;
 			this.combobox_VFKey_Cancel.SelectedIndex = 0;
