@@ -598,6 +598,7 @@ namespace itpak
                                 // 不要となった指示をListViewとXLDeviceInfoから削除
                                 listview_XLDevices.Items.RemoveAt(nPlace);
                                 CommonModule.m_XLDeviceInfo.RemoveAt(nPlace);
+                                listview_XLMesures.Items.RemoveAt(nPlace);
                             }
                         }
 
