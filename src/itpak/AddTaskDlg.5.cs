@@ -557,12 +557,10 @@ namespace itpak
 				var sKeyEmuDeviceInfo = new CommonModule.KEYEMUDEVICEINFO_LIST();
 				sKeyEmuDeviceInfo.DeviceType = CommonModule.m_KeyEmuDeviceInfo[nIndex].DeviceType;
 				sKeyEmuDeviceInfo.DeviceIDCount = CommonModule.m_KeyEmuDeviceInfo[nIndex].DeviceIDCount;
-				// Only element 0 of each per-device array is copied, so the moved entry keeps just
-				// its first device ID, text value and U-Wave fields.
-				sKeyEmuDeviceInfo.DeviceID = new string[1];
-				sKeyEmuDeviceInfo.TextData = new string[1];
-				sKeyEmuDeviceInfo.DeviceID[0] = CommonModule.m_KeyEmuDeviceInfo[nIndex].DeviceID[0];
-				sKeyEmuDeviceInfo.TextData[0] = CommonModule.m_KeyEmuDeviceInfo[nIndex].TextData[0];
+				// The device ID and text arrays are copied whole; only element 0 of the U-Wave
+				// arrays is copied.
+				sKeyEmuDeviceInfo.DeviceID = (string[])CommonModule.m_KeyEmuDeviceInfo[nIndex].DeviceID.Clone();
+				sKeyEmuDeviceInfo.TextData = (string[])CommonModule.m_KeyEmuDeviceInfo[nIndex].TextData.Clone();
 				// Measurement settings are copied by the helper into the new entry.
 				SetPrepareMeasureInfoToKeyEmuDeviceK(ref sKeyEmuDeviceInfo, CommonModule.m_KeyEmuDeviceInfo[nIndex]);
 				sKeyEmuDeviceInfo.UWaveGroupID = new int[1];
