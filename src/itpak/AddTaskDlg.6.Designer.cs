@@ -132,6 +132,25 @@ namespace itpak
             }
             else
             {
+                if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 0)
+                {
+                    CommonModule.SetITDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[0], true);
+                }
+                else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 1)
+                {
+                    var _a4 = Information.UBound(CommonModule.m_IndividualDeviceInfo[n].DeviceID, 1);
+                    for (i = 0; i <= _a4; i++)
+                        CommonModule.SetFSWDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[i], true);
+                }
+                else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 10)
+                {
+                    CommonModule.SetUWaveTDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].UWaveGroupID[0], int.Parse(CommonModule.m_IndividualDeviceInfo[n].UWaveTChannel[0]), true);
+                }
+                else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 20)
+                {
+                    //Dual PU Unit
+                    CommonModule.SetDP1DeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[0], true);
+                }
                 Message = ResourceModule.gMessage4 + "\r\n" + ResourceModule.gMessage77;
                 CommonModule.DisplayError(this, Message, ResourceModule.gCaption1);
                 return;
