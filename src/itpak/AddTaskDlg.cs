@@ -305,7 +305,7 @@ namespace itpak
                                 pIndividualDevice.DeviceID[i3] = CommonModule.m_editGroupDataList[nIndex].DeviceID[i2][i3];
                                 pIndividualDevice.TextData[i3] = CommonModule.m_editGroupDataList[nIndex].TextData[i2][i3];
                                 // 使用中FSWデバイスフラグ更新
-                                CommonModule.SetFSWDeviceUsed(CommonModule.m_editGroupDataList[nIndex].DeviceID[i2][0], true);
+                                CommonModule.SetFSWDeviceUsed(CommonModule.m_editGroupDataList[nIndex].DeviceID[i2][i3], true);
                             }
                             // Type 1 has no channel data, so it gets the same defaults as types 0
                             // and 20.
