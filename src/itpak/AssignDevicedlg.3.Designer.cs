@@ -82,7 +82,13 @@ namespace itpak
 				{
 					this.combobox_DeviceList.Items.Add(DeviceId);
 				}
-
+				else
+				{
+					// A repeated device ID leaves m_deviceInfo as well, so every combo position is
+					// also the position of that device in m_deviceInfo.
+					this.m_deviceInfo.RemoveAt(j);
+					j--;
+				}
 			}
 
 			this.radiobutton_Data.Enabled = false;
