@@ -42,7 +42,7 @@ namespace itpak
             int nIndex;
 
             // 無線FSW接続の場合、入力機能が1つも設定されていない時には処理を抜ける
-            if (m_nDataDeviceType == 1)
+            if (m_nDataDeviceType == 1 | m_nDataDeviceType == 3)
             {
                 // A foot-switch assignment with no input functions would produce an entry whose
                 // DeviceID and TextData arrays are empty. It is refused before anything is stored.
@@ -668,10 +668,10 @@ namespace itpak
                             TempDateTimeDeviceData.StartRange = CommonModule.m_XLDeviceInfo[i].StartRange;
                             TempDateTimeDeviceData.EndRange = CommonModule.m_XLDeviceInfo[i].EndRange;
                             TempDateTimeDeviceData.AssignDataTimeIndex = i + 1;
-                            // This again requires every type-99 entry to hold a valid 1-based
-                            // link.
-                            TempDateTimeDeviceData.AssignDataTimeStartRange = CommonModule.m_XLDeviceInfo[CommonModule.m_XLDeviceInfo[i].AssignDataTime - 1].StartRange;
-                            TempDateTimeDeviceData.AssignDataTimeEndRange = CommonModule.m_XLDeviceInfo[CommonModule.m_XLDeviceInfo[i].AssignDataTime - 1].EndRange;
+                            // A type-99 entry with no 1-based link gets empty linked-range
+                            // text.
+                            TempDateTimeDeviceData.AssignDataTimeStartRange = (CommonModule.m_XLDeviceInfo[i].AssignDataTime > 0) ? CommonModule.m_XLDeviceInfo[CommonModule.m_XLDeviceInfo[i].AssignDataTime - 1].StartRange : "";
+                            TempDateTimeDeviceData.AssignDataTimeEndRange = (CommonModule.m_XLDeviceInfo[i].AssignDataTime > 0) ? CommonModule.m_XLDeviceInfo[CommonModule.m_XLDeviceInfo[i].AssignDataTime - 1].EndRange : "";
                             m_tempDateTimeDeviceInfo.Add(TempDateTimeDeviceData);
                         }
                     }
