@@ -33,6 +33,20 @@ namespace itpak
         }
 
         /// <summary>
+        /// Reads one key into retStr, enlarging the buffer until the whole value fits.
+        /// </summary>
+        private static int GetPrepareProfileString(string section, string key, ref StringBuilder retStr, string path)
+        {
+            int ret = GetPrivateProfileStringFnc(section, key, "", retStr, retStr.Capacity, path);
+            while (ret >= retStr.Capacity - 1)
+            {
+                retStr = new StringBuilder(retStr.Capacity * 2);
+                ret = GetPrivateProfileStringFnc(section, key, "", retStr, retStr.Capacity, path);
+            }
+            return ret;
+        }
+
+        /// <summary>
         /// Reads the preset and recorder settings of one device into slot offset of data's arrays.
         /// Those arrays must already be sized, as CreateMeaseureInfoInstance does, and DeviceType
         /// must already be filled. Keys are 1-based with a fixed "_1" suffix, so offset 0 reads
@@ -43,7 +57,7 @@ namespace itpak
             // Preset設定の有効・無効
             string ReadKey = TASK_KEY_PRE_SETTING + Conversions.ToString(offset + 1) + "_" + Conversions.ToString(1);
             StringBuilder retStr = new StringBuilder();
-            int ret = GetPrivateProfileStringFnc(strGroupNameSection, ReadKey, "", retStr, retStr.Capacity, strPath);
+            int ret = GetPrepareProfileString(strGroupNameSection, ReadKey, ref retStr, strPath);
 
             // Only the exact text "1" turns the preset on; a missing key comes back as the empty
             // default and reads as off.
@@ -52,7 +66,7 @@ namespace itpak
             // プリセットコマンド
             ReadKey = TASK_KEY_PRE_CMD + Conversions.ToString(offset + 1) + "_" + Conversions.ToString(1);
             retStr = new StringBuilder();
-            ret = GetPrivateProfileStringFnc(strGroupNameSection, ReadKey, "", retStr, retStr.Capacity, strPath);
+            ret = GetPrepareProfileString(strGroupNameSection, ReadKey, ref retStr, strPath);
 
             data.PreCommand[offset] = retStr.ToString();
 
@@ -70,17 +84,17 @@ namespace itpak
             {
                 ReadKey = TASK_KEY_PRE_PRESETVAL + Conversions.ToString(offset + 1) + "_" + Conversions.ToString(1);
                 retStr = new StringBuilder();
-                ret = GetPrivateProfileStringFnc(strGroupNameSection, ReadKey, "", retStr, retStr.Capacity, strPath);
+                ret = GetPrepareProfileString(strGroupNameSection, ReadKey, ref retStr, strPath);
                 data.PresetVal[offset] = itpak.Solronix.CommonModuleHelper.ConvertCulturetToStanDard(retStr.ToString(), "Preset1", null);
 
                 ReadKey = TASK_KEY_PRE_KOUSA_UP_VAL + Conversions.ToString(offset + 1) + "_" + Conversions.ToString(1);
                 retStr = new StringBuilder();
-                ret = GetPrivateProfileStringFnc(strGroupNameSection, ReadKey, "", retStr, retStr.Capacity, strPath);
+                ret = GetPrepareProfileString(strGroupNameSection, ReadKey, ref retStr, strPath);
                 data.KousaUpVal[offset] = itpak.Solronix.CommonModuleHelper.ConvertCulturetToStanDard(retStr.ToString(), "KousaP1Up", null);
 
                 ReadKey = TASK_KEY_PRE_KOUSA_DN_VAL + Conversions.ToString(offset + 1) + "_" + Conversions.ToString(1);
                 retStr = new StringBuilder();
-                ret = GetPrivateProfileStringFnc(strGroupNameSection, ReadKey, "", retStr, retStr.Capacity, strPath);
+                ret = GetPrepareProfileString(strGroupNameSection, ReadKey, ref retStr, strPath);
                 data.KousaDnVal[offset] = itpak.Solronix.CommonModuleHelper.ConvertCulturetToStanDard(retStr.ToString(), "KousaP1Dn", null);
             }
             finally
@@ -93,7 +107,7 @@ namespace itpak
             //  プリセット値 単位
             ReadKey = TASK_KEY_PRE_UNIT + Conversions.ToString(offset + 1) + "_" + Conversions.ToString(1);
             retStr = new StringBuilder();
-            ret = GetPrivateProfileStringFnc(strGroupNameSection, ReadKey, "", retStr, retStr.Capacity, strPath);
+            ret = GetPrepareProfileString(strGroupNameSection, ReadKey, ref retStr, strPath);
             data.PreSeUnit[offset] = retStr.ToString();
 
             // HIOKI SF　記録計レイアウト情報 
@@ -101,22 +115,22 @@ namespace itpak
             {
                 ReadKey = TASK_KEY_ST_SERIAL + Conversions.ToString(offset + 1) + "_" + Conversions.ToString(1);          // 記録計シリアル番号
                 retStr = new StringBuilder();
-                ret = GetPrivateProfileStringFnc(strGroupNameSection, ReadKey, "", retStr, retStr.Capacity, strPath);
+                ret = GetPrepareProfileString(strGroupNameSection, ReadKey, ref retStr, strPath);
                 data.ST_Serial[offset] = retStr.ToString();
 
                 ReadKey = TASK_KEY_ST_CODE + Conversions.ToString(offset + 1) + "_" + Conversions.ToString(1); // 記録計機器コード
                 retStr = new StringBuilder();
-                ret = GetPrivateProfileStringFnc(strGroupNameSection, ReadKey, "", retStr, retStr.Capacity, strPath);
+                ret = GetPrepareProfileString(strGroupNameSection, ReadKey, ref retStr, strPath);
                 data.ST_Code[offset] = retStr.ToString();
 
                 ReadKey = TASK_KEY_ST_MODEL + Conversions.ToString(offset + 1) + "_" + Conversions.ToString(1);           // 記録計型名
                 retStr = new StringBuilder();
-                ret = GetPrivateProfileStringFnc(strGroupNameSection, ReadKey, "", retStr, retStr.Capacity, strPath);
+                ret = GetPrepareProfileString(strGroupNameSection, ReadKey, ref retStr, strPath);
                 data.ST_Model[offset] = retStr.ToString();
 
                 ReadKey = TASK_KEY_ST_USERMNG + Conversions.ToString(offset + 1) + "_" + Conversions.ToString(1);           // 記録計ユーザ管理NO
                 retStr = new StringBuilder();
-                ret = GetPrivateProfileStringFnc(strGroupNameSection, ReadKey, "", retStr, retStr.Capacity, strPath);
+                ret = GetPrepareProfileString(strGroupNameSection, ReadKey, ref retStr, strPath);
                 data.ST_UserMngNo[offset] = retStr.ToString();
             }
         }
