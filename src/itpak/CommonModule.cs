@@ -519,9 +519,11 @@ namespace itpak
                     itpak.SetApl_WPF.ViewComModel.ComPortName = "GROUP_PAGE";
 
                     // 設定ファイル読込
-                    if (LoadPrivateConfig())
+                    // On a read failure LoadPrivateConfig has already applied its defaults, so
+                    // startup goes on either way.
+                    LoadPrivateConfig();
                     {
-                        // Checked only when LoadPrivateConfig returns true; the duplicate check
+                        // Checked after LoadPrivateConfig; the duplicate check
                         // needs the device list that GetUSBITDevicesInfo read from the ini, so it
                         // must stay after the load.
                         if (itpak.Solronix.CommonModuleHelper.IsDuplicateDevNumber())
@@ -590,7 +592,7 @@ namespace itpak
             {
                 // Mutexを破棄
                 mutex.Close();
-                // Runs on every exit path, including duplicate device, failed config load and a
+                // Runs on every exit path, including duplicate device and a
                 // second copy, so "Finish" is logged even when the message loop never started.
                 itpak.Solronix.ComLogger.Log.Debug("Main", "Finish");
             }
@@ -669,7 +671,7 @@ namespace itpak
         /// <summary>
         /// Fills the module-level settings from itpak.ini in the application folder. Returns true
         /// when every step finishes; on any exception it logs it, applies built-in defaults and
-        /// returns false, and Main then starts nothing.
+        /// returns false, and Main then starts with those defaults.
         /// </summary>
         public static bool LoadPrivateConfig()
         {
@@ -761,7 +763,7 @@ namespace itpak
                 m_connectSeqMode = 1;                //接続シーケンス方法
 
                 // The log level default is -1, unlike the other flags; CommonModuleHelper.Init and
-                // SetLogLevel are never reached on this path, because Main stops when the load
+                // SetLogLevel still run after this path, because Main goes on when the load
                 // returns false.
                 m_debugLogLevel = -1;                         //ロギング情報
                 m_debugReqSend = 1;                           //リクエスト受信判定の有無
@@ -774,8 +776,8 @@ namespace itpak
                 m_kousaNgHightCol = "#A10604";
                 m_kousaNgLowCol = "#A10604";
                 m_measureLogDir = string.Empty;
-                // Returns false even though defaults are set, so Main still refuses to start after
-                // any read failure.
+                // Returns false even though defaults are set, so callers can tell a read failure
+                // occurred.
                 return false;
             }
         }
