@@ -279,12 +279,14 @@ namespace itpak
 			//***ITNボタンの押下方法
 			if (CommonModule.m_itnHidMode != this.cmbbox_ItnHidMode.SelectedIndex)
 			{
-				// The new mode is stored before SetItnHidMode is called, and it is not rolled back
+				// The new mode is stored before SetItnHidMode is called, and it is rolled back
 				// on failure; the dialog stays open so the user can retry or cancel.
+				var prevItnHidMode = CommonModule.m_itnHidMode;
 				CommonModule.m_itnHidMode = this.cmbbox_ItnHidMode.SelectedIndex;
 				if (!itpak.Solronix.CommonModuleHelper.SetItnHidMode())
 				{
 					// 排他制御失敗
+					CommonModule.m_itnHidMode = prevItnHidMode;
 					CommonModule.SetCulture(strCultureUI);
 					// gMes110 receives the ITN setting label as its placeholder argument.
 					string lMsg = string.Format(ResourceModule.gMes110, ResourceModule.gOptLabelITNHidMode);
