@@ -283,10 +283,10 @@ namespace itpak
 						return;
 					}
 
-					// The task-name array is indexed by the combo's SelectedIndex, so this relies
-					// on combo positions matching m_WorkTaskNameArray positions; duplicate book
-					// names are skipped when the combo is filled, which shifts later indices.
-					string from = Solronix.FormGuidanceHelper.AddTaskName(CommonModule.m_WorkTaskNameArray[combobox_ExcelBookList.SelectedIndex], sOldFileName);
+					// The task-name array is indexed by the selected book's position in
+					// m_WorkBookArray, because duplicate book names are skipped when the combo is
+					// filled and combo positions can differ from m_WorkTaskNameArray positions.
+					string from = Solronix.FormGuidanceHelper.AddTaskName(CommonModule.m_WorkTaskNameArray[Array.IndexOf(CommonModule.m_WorkBookArray, sOldFileName)], sOldFileName);
 					// The copy is logged only after SaveCopyAsExcelBook succeeds; if logging fails
 					// the workbook copy already exists, but the dialog stays open and the method
 					// is not stored.
