@@ -171,7 +171,11 @@ namespace itpak.SetApl_WPF
             //カレンダー日付指定
             if (!isStop & isCalibeDateSend)
             {
-                errRet = ViewComModel.SetCurCalibeDay();
+                int dateRet = ViewComModel.SetCurCalibeDay();
+                if (dateRet != 0)
+                {
+                    errRet = dateRet;
+                }
                 progressModel.ProgressUpdate(progCount++);
             }
 
