@@ -375,8 +375,8 @@ namespace itpak
             {
                 if(CommonModule.m_nTaskProcess == 0)
                 {
-                    // The stored device is itself marked Used, so it is normally absent from this
-                    // list and the search returns -1.
+                    // The edit button marks the stored device unused before this dialog opens, so
+                    // the search returns -1 only when that device is not connected.
                     deviceSelIndex = this.combobox_SelectFSW.FindStringExact(CommonModule.m_XLFSWInfo[m_nDataEditIndex].FSWID);
                     // when device disconnected from PC
                     if(deviceSelIndex == -1)
@@ -502,6 +502,7 @@ namespace itpak
             // The combo index doubles as the index into m_fSWDeviceInfo because both were filled
             // in the same order.
             int device_index = this.combobox_SelectFSW.SelectedIndex;
+            if (device_index < 0) return;
             int  loop_to, i;
             loop_to = Information.UBound(CommonModule.m_sFSWComPortArray, 1);
             for (i = 0; i <= loop_to; i++)
