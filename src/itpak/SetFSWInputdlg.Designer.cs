@@ -240,6 +240,8 @@ namespace itpak
             }
 
             int Index = combobox_SelectFSWInput.SelectedIndex;
+            if (Index < 0)
+                return;
             for (int i = 0, loopTo = Information.UBound(CommonModule.m_sTempFSWComPortArray, 1); i <= loopTo; i++)
             {
                 if ((m_fSWInputDeviceInfo[Index].DeviceID ?? "") == (CommonModule.m_sTempFSWComPortArray[i].DeviceID ?? ""))
