@@ -2507,6 +2507,8 @@ namespace itpak
             bool bAnsewr = false;
             Solronix.USB_ST_DATA itmData = null;
             int nIndex = combobox_SelectDevice.SelectedIndex;
+            if (nIndex == -1)
+                return bAnsewr;
             itmData = Solronix.CommonModuleHelper.GetUsbSTDataFromDevID(m_deviceInfo[nIndex].DeviceID);
             if (itmData != null && itmData.NewOldType == 2)
                 bAnsewr = true;
