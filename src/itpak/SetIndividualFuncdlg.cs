@@ -123,8 +123,8 @@ namespace itpak
 
                 combobox_SelectFSW.Items.Add(strData);
             }
-            // With no free switch nothing is selected and SelectedIndex stays -1; OK then indexes
-            // m_fSWDeviceInfo with -1.
+            // With no free switch nothing is selected and SelectedIndex stays -1; OK then does
+            // nothing.
             if (combobox_SelectFSW.Items.Count > 0)
             {
                 combobox_SelectFSW.SelectedIndex = 0;
@@ -224,6 +224,10 @@ namespace itpak
         private void OK_Button_Click(Object sender, EventArgs e)
         {
             int index = combobox_SelectFSW.SelectedIndex;
+            if (index < 0)
+            {
+                return;
+            }
             int i = 0;
             // Every temporary port entry with the same DeviceID is marked used, so it drops out of
             // the list the next time the dialog opens.
