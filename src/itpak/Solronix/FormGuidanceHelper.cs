@@ -117,6 +117,7 @@ namespace itpak.Solronix
             WinProgressBarModel progressModel = ComFactory.WinProgressBarModel;
 
             int loopMax;
+            var cmdNames = new string[tInfo.DevList.Count];
             // DevList, ExcelOrTaskNameList and PrepareSetList are parallel lists built together by
             // GetCurrentTaskInfo, so index i refers to the same device in all three.
             for (int i = 0; i < tInfo.DevList.Count; i++)
@@ -155,6 +156,7 @@ namespace itpak.Solronix
                 // Each task gets its own helper instance, so the parallel ExecutePreSet calls
                 // never share the instance fields.
                 var helperSet = new FormGuidanceHelper(logFileName, devId, cmdName, opeType, setInfo, conChgFlg);
+                cmdNames[i] = cmdName;
                 var task = Task.Run(() =>
                 {
                     return helperSet.ExecutePreSet();
@@ -203,7 +205,7 @@ namespace itpak.Solronix
                     else
                     {
                         // 異常
-                        usbST.ErrCode = cons.GetExecutePreSetErr(setInfo.StrComPort, cmdName);
+                        usbST.ErrCode = cons.GetExecutePreSetErr(setInfo.StrComPort, cmdNames[tIndex]);
                         ngList.Add(usbST);
                     }
                 }
@@ -506,11 +508,10 @@ namespace itpak.Solronix
                     if (!string.IsNullOrEmpty(CommonModule.m_GroupDataList[taskIndex - 1].KeyEmuLinkBuf[0][startIdx].COMPort[0]))
                     {
                         AddPrepaeSetInfoForKeyEmu(ref CommonModule.m_GroupDataList[taskIndex - 1].KeyEmuLinkBuf[0][startIdx], srcList);
-                        // startIdx only moves forward when an entry is added. When an entry does
-                        // not qualify, the remaining passes look at that same entry again.
-                        startIdx++;
                     }
                 }
+                // startIdx moves forward on every pass, whether or not the entry is added.
+                startIdx++;
             }
             return srcList;
         }
