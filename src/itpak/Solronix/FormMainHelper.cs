@@ -1454,7 +1454,9 @@ namespace itpak.Solronix
             {
                 string strMsg = String.Format(ResourceModule.gErrMessage15, ComStatusCode.GetItemMessage(intRet));
                 CommonModule.DisplayError(sender, strMsg, ResourceModule.gCaption1);
+                ExecuteDataAcqFinishSimple(sender, false);
                 m_formMain.CloseTaskComm();
+                MeasureLog.CloseFiles(true);
                 return false;
             }
 
