@@ -592,6 +592,9 @@ namespace itpak.Solronix
                     // open.
                     data.CloseFile();
                 }
+                if (data == null) {
+                    continue;
+                }
                 FileInfo fi = new FileInfo(fileName);
 
                 if (fi.Exists && data.IsFileData(fileName)) {
