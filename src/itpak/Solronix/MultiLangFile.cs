@@ -25,9 +25,9 @@ namespace itpak.Solronix
             FileStream fs = null;
 
             try {
-                // FileMode.Open requests read-write access, so a read-only file fails here. An
-                // open failure is logged, and the result is false.
-                fs = new FileStream(fileName, FileMode.Open);
+                // The file is opened for reading and shared, so read-only or in-use files can be
+                // checked. An open failure is logged, and the result is false.
+                fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 // A file shorter than two bytes counts as not UTF-16LE.
                 if ((fs.Read(buf, 0, buf.Length) == 2) && (buf[0] == header[0]) && (buf[1] == header[1])) {
                     retVal = true;
