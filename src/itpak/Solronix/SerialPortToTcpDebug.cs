@@ -57,6 +57,7 @@ namespace itpak.Solronix
                 if (!m_client.ConnectAsync(System.Net.IPAddress.Parse("127.0.0.1"), m_port).Wait(timeout)) {
                     //close connection
                     m_client.Close();
+                    m_client = null;
                     //throw timeout exception
                     throw new SocketException((int)SocketError.TimedOut);
                 }
@@ -112,7 +113,9 @@ namespace itpak.Solronix
             try {
                 // Returns what a single network read got, at most 1024 bytes. An exception,
                 // including the 1 s read timeout, gives an empty string.
-                Read();
+                if (Read() == 0) {
+                    return string.Empty;
+                }
             } catch (Exception) {
                 return string.Empty;
             }
