@@ -243,9 +243,11 @@ namespace itpak.Solronix
 
             // 範囲チェック
             int val;
-            // Text that is all digits but too large for int parses to 0, and that 0 is then
-            // range-checked.
-            int.TryParse(src, out val);
+            // Text that is all digits but too large for int is rejected.
+            if (!int.TryParse(src, out val))
+            {
+                return false;
+            }
 
             // CheckValList[0] is the lower bound and [1] is the upper bound. Both bounds are
             // inclusive.
@@ -641,8 +643,12 @@ namespace itpak.Solronix
                 maxVal++;
             }
 
-            // Many digits overflow int, and int.Parse then throws OverflowException.
-            int val = int.Parse(src);
+            // Many digits overflow int; such text is rejected.
+            int val;
+            if (!int.TryParse(src, out val))
+            {
+                return false;
+            }
             if (val >= 0 && val <= maxVal)
             {
                 ret = true;
