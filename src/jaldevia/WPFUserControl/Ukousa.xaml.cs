@@ -110,9 +110,8 @@ namespace itpak.WPFUserControl
         #region ListBox アイテムソース
         /// <summary>
         /// Registered as "ListBoxItemSource", while the field ends in "Val". The default collection
-        /// is created once, when the type is initialised, and every instance that never sets this
-        /// property shares that same collection. Adding items to one such instance therefore shows
-        /// them in all of them.
+        /// is created once, when the type is initialised, but each instance gives itself its own
+        /// collection in the constructor, so items added to one instance stay in that instance.
         /// </summary>
         public static readonly DependencyProperty ListBoxItemSourceValProperty = DependencyProperty.Register("ListBoxItemSource", typeof(Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue>), typeof(Ukousa), new PropertyMetadata(new Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue>()));
 
@@ -226,7 +225,7 @@ namespace itpak.WPFUserControl
             set { SetValue(UpPropNameProperty, value); }
         }
         /// <summary>
-        /// The getter returns the shared default collection when the property has never been set.
+        /// The getter returns the instance's own collection when the property has never been set.
         /// </summary>
         public Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue> ListBoxItemSource
         {
@@ -263,6 +262,7 @@ namespace itpak.WPFUserControl
         /// </summary>
         public Ukousa()
         {
+            SetCurrentValue(ListBoxItemSourceValProperty, new Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue>());
             InitializeComponent();
         }
     }
