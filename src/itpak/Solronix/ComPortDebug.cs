@@ -171,9 +171,8 @@ namespace itpak.Solronix
 
                         // COM、VID/PID、S/Nを取得
                         strPortName = items[1];
-                        // The check only tests for more than 3 parts, but index 5 is read, so a
-                        // shorter line throws and ends the file read.
-                        if (items1.Length > 3)
+                        // Index 5 is read, so a line with fewer than six parts is skipped.
+                        if (items1.Length > 5)
                         {
                             strSerialNo = items1[5];
                             strVidPid = items1[4];
