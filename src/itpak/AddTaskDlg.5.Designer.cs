@@ -506,10 +506,8 @@ namespace itpak
 				calcitem.AssignDataTime = CommonModule.m_XLDeviceInfo[nIndex].AssignDataTime;
 				calcitem.DeviceType = CommonModule.m_XLDeviceInfo[nIndex].DeviceType;
 				calcitem.DeviceIDCount = CommonModule.m_XLDeviceInfo[nIndex].DeviceIDCount;
-				calcitem.DeviceID = new string[1];
-				calcitem.TextData = new string[1];
-				calcitem.DeviceID[0] = CommonModule.m_XLDeviceInfo[nIndex].DeviceID[0];
-				calcitem.TextData[0] = CommonModule.m_XLDeviceInfo[nIndex].TextData[0];
+				calcitem.DeviceID = (string[])CommonModule.m_XLDeviceInfo[nIndex].DeviceID.Clone();
+				calcitem.TextData = (string[])CommonModule.m_XLDeviceInfo[nIndex].TextData.Clone();
 				calcitem.StartRange = CommonModule.m_XLDeviceInfo[nIndex].StartRange;
 				calcitem.EndRange = CommonModule.m_XLDeviceInfo[nIndex].EndRange;
 				SetPrepareMeasureInfoToXdeviceX(ref calcitem, CommonModule.m_XLDeviceInfo[nIndex]);
