@@ -139,8 +139,8 @@ namespace itpak.WPFUserControl
             "ListBoxItemSource", typeof(ReactiveCollection<WpfItemValue>), typeof(UKeyLock), new PropertyMetadata(new ReactiveCollection<WpfItemValue>()));
         /// <summary>
         /// The field is named ListBoxItemSourceValProperty, but it is registered as
-        /// "ListBoxItemSource", and XAML and bindings must use the registered name. The default
-        /// collection is shared by every instance.
+        /// "ListBoxItemSource", and XAML and bindings must use the registered name. Each instance
+        /// gets its own collection in the constructor.
         /// </summary>
         public ReactiveCollection<WpfItemValue> ListBoxItemSource
         {
@@ -249,6 +249,7 @@ namespace itpak.WPFUserControl
         }
         public UKeyLock()
         {
+            SetCurrentValue(ListBoxItemSourceValProperty, new ReactiveCollection<WpfItemValue>());
             InitializeComponent();
         }
     }

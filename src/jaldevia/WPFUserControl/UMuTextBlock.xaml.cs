@@ -15,8 +15,8 @@ namespace itpak.WPFUserControl
           new PropertyMetadata("プロパティ名称"));
 
         /// <summary>
-        /// The default collection is a single instance shared by every UMuTextBlock that never
-        /// assigns its own. The registered name is "ListBoxItemSource".
+        /// The default collection is created once, but each instance gives itself its own in the
+        /// constructor. The registered name is "ListBoxItemSource".
         /// </summary>
         public static readonly DependencyProperty ListBoxItemSourceValProperty = DependencyProperty.Register("ListBoxItemSource", typeof(Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue>), typeof(UMuTextBlock), new PropertyMetadata(new Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue>()));
 
@@ -68,6 +68,7 @@ namespace itpak.WPFUserControl
         #endregion
         public UMuTextBlock()
         {
+            SetCurrentValue(ListBoxItemSourceValProperty, new Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue>());
             InitializeComponent();
         }
     }

@@ -61,8 +61,8 @@ namespace itpak.WPFUserControl
 
 
         /// <summary>
-        /// Registered as "ListBoxItemSource". The default collection is created once and shared by
-        /// all instances that never set their own.
+        /// Registered as "ListBoxItemSource". The default collection is created once, but each
+        /// instance gives itself its own in the constructor.
         /// </summary>
         public static readonly DependencyProperty ListBoxItemSourceValProperty = DependencyProperty.Register("ListBoxItemSource", typeof(Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue>), typeof(URadioMuTextBox), new PropertyMetadata(new Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue>()));
 
@@ -141,8 +141,7 @@ namespace itpak.WPFUserControl
 
 
         /// <summary>
-        /// When the property is unset, this returns the shared default collection. Mutating it
-        /// affects every instance that relies on that default.
+        /// When the property is unset, this returns the instance's own collection.
         /// </summary>
         public Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue> ListBoxItemSource
         {
@@ -173,6 +172,7 @@ namespace itpak.WPFUserControl
 
         public URadioMuTextBox()
         {
+            SetCurrentValue(ListBoxItemSourceValProperty, new Reactive.Bindings.ReactiveCollection<SetApl_Module.WpfItemValue>());
             InitializeComponent();
         }
     }
