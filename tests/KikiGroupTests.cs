@@ -21,5 +21,19 @@ namespace itpak.Tests
             group.SetSolronixGroup();
             Assert.NotEqual("edited", group.GetGroupKey(key).ItemList[0].Val);
         }
+
+        // A number with too many digits for a setting is refused, whether it is typed in or read
+        // from a settings file, instead of counting as 0 or stopping the check.
+        [Fact]
+        public void ANumberTooLargeForASettingIsRefused()
+        {
+            var group = new KikiGroup();
+            var checker = new KikiItemChecker();
+            var autoOffTime = group.GetGroupKey("AutoOffTime").ItemList[0].KikiItemList[0];
+
+            Assert.True(checker.Check(autoOffTime, "127", KikiItemChecker.TYPE_PAGE));
+            Assert.False(checker.Check(autoOffTime, "99999999999", KikiItemChecker.TYPE_PAGE));
+            Assert.False(checker.Check(group.GetKikiItemKey("DispUnit"), "99999999999", KikiItemChecker.TYPE_FILE));
+        }
     }
 }

@@ -114,7 +114,8 @@ namespace itpak.Tests
             g1.PreSeUnit[0] = "mm";
             g1.ST_Serial[0] = "69999210";
             g1.ST_Code[0] = "000-00-001";
-            g1.ST_Model[0] = "MODEL-2";
+            // A model name longer than fifteen characters comes back whole.
+            g1.ST_Model[0] = "MODEL-2 0-150mm 0.01";
             g1.ST_UserMngNo[0] = "U7";
             g1.DeviceIDCount[1] = 2;
             g1.DeviceID[1] = new[] { "FSW-1", "FSW-2" };
@@ -183,7 +184,7 @@ namespace itpak.Tests
             Assert.Equal("mm", r1.PreSeUnit[0]);
             Assert.Equal("69999210", r1.ST_Serial[0]);
             Assert.Equal("000-00-001", r1.ST_Code[0]);
-            Assert.Equal("MODEL-2", r1.ST_Model[0]);
+            Assert.Equal("MODEL-2 0-150mm 0.01", r1.ST_Model[0]);
             Assert.Equal("U7", r1.ST_UserMngNo[0]);
             Assert.Equal(new[] { "FSW-3" }, r1.FSWID[0]);
             Assert.Equal(new[] { 2 }, r1.FSWFunction[0]);
