@@ -109,6 +109,29 @@ namespace itpak.Tests
                 CommonModule.m_strTaskComPortFSW.Select(p => p.DeviceID + "/" + p.COMPort + "/" + p.Enabled));
         }
 
+        // Before a key-input run of a task that reads all its gauges at once, every gauge with a
+        // port is preset, also one after a gauge that is not connected.
+        [Fact]
+        public void AKeyInputRunPresetsEveryConnectedGaugeOfItsTask()
+        {
+            CommonModule.CheckITVCPDevices(false, false, false);
+            CommonModule.m_nTaskProcess = CommonModule.TASK_INDIVIDUAL;
+            var task = Task(new[] { "GONE-1", "TOOL-01" }, "FSW-2009110220");
+            task.State = true;
+            task.TaskType = 1;
+            task.PreSetFlg = new[] { true, true };
+            task.PreCommand = new[] { "0", "0" };
+            CommonModule.m_GroupDataList = new[] { task };
+            CommonModule.SetTargetCommPortInfo();
+            string book = string.Empty, sheet = string.Empty;
+            FormMain.PrepareTaskInfo(0, ref book, ref sheet, 0);
+
+            var info = FormGuidanceHelper.GetCurrentTaskInfo(0);
+
+            Assert.Equal(new[] { "TOOL-01" }, info.DevList);
+            Assert.Equal("COM200", info.PrepareSetList.Single().StrComPort);
+        }
+
         private static CommonModule.GROUP_DATA Task(string[] gauges, string footSwitch)
         {
             return new CommonModule.GROUP_DATA
