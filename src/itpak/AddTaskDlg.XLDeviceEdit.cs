@@ -41,28 +41,28 @@ namespace itpak
 			if (res1 == 1)
 			{
 				this.textbox_CellRangeStart.Focus();
-				string username = ResourceModule.gMessage51 + "\r\n" + ResourceModule.gMessage54;
-				CommonModule.DisplayError(this, username, ResourceModule.gCaption1);
+				string message = ResourceModule.gMessage51 + "\r\n" + ResourceModule.gMessage54;
+				CommonModule.DisplayError(this, message, ResourceModule.gCaption1);
 				return;
 			}
 			else if (res1 == -1)
 			{
-				string username = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + this.textbox_MasterBookName.Text + "\r\n" + ResourceModule.gSheetname + " = " + XLSheetName;
-				CommonModule.DisplayError(this, username, ResourceModule.gCaption1);
+				string message = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + this.textbox_MasterBookName.Text + "\r\n" + ResourceModule.gSheetname + " = " + XLSheetName;
+				CommonModule.DisplayError(this, message, ResourceModule.gCaption1);
 				return;
 			}
 			int res2 = CommonModule.FormMain.IsEnableWorkSheetWithCell(this.textbox_MasterBookName.Text, XLSheetName, this.textbox_CellRangeEnd.Text);
 			if (res2 == 1)
 			{
 				this.textbox_CellRangeEnd.Focus();
-				string username = ResourceModule.gMessage52 + "\r\n" + ResourceModule.gMessage54;
-				CommonModule.DisplayError(this, username, ResourceModule.gCaption1);
+				string message = ResourceModule.gMessage52 + "\r\n" + ResourceModule.gMessage54;
+				CommonModule.DisplayError(this, message, ResourceModule.gCaption1);
 				return;
 			}
 			else if (res2 == -1)
 			{
-				string username = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + this.textbox_MasterBookName.Text + "\r\n" + ResourceModule.gSheetname + " = " + XLSheetName;
-				CommonModule.DisplayError(this, username, ResourceModule.gCaption1);
+				string message = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + this.textbox_MasterBookName.Text + "\r\n" + ResourceModule.gSheetname + " = " + XLSheetName;
+				CommonModule.DisplayError(this, message, ResourceModule.gCaption1);
 				return;
 			}
 			string XLRangeName = this.textbox_CellRangeStart.Text + ":" + this.textbox_CellRangeEnd.Text;
@@ -70,14 +70,14 @@ namespace itpak
 			if (res3 == 1)
 			{
 				this.textbox_CellRangeStart.Focus();
-				string username = ResourceModule.gMessage53 + "\r\n" + ResourceModule.gMessage54;
-				CommonModule.DisplayError(this, username, ResourceModule.gCaption1);
+				string message = ResourceModule.gMessage53 + "\r\n" + ResourceModule.gMessage54;
+				CommonModule.DisplayError(this, message, ResourceModule.gCaption1);
 				return;
 			}
 			else if (res3 == -1)
 			{
-				string username = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + this.textbox_MasterBookName.Text + "\r\n" + ResourceModule.gSheetname + " = " + XLSheetName;
-				CommonModule.DisplayError(this, username, ResourceModule.gCaption1);
+				string message = ResourceModule.gMessage36 + "\r\n" + ResourceModule.gMessage37 + "\r\n" + ResourceModule.gBookName + " = " + this.textbox_MasterBookName.Text + "\r\n" + ResourceModule.gSheetname + " = " + XLSheetName;
+				CommonModule.DisplayError(this, message, ResourceModule.gCaption1);
 				return;
 			}
 
@@ -107,8 +107,8 @@ namespace itpak
 
 			if (EnableFlg == false)
 			{
-				string username = ResourceModule.gMessage57 + "\r\n" + ResourceModule.gMessage72;
-				CommonModule.DisplayError(this, username, ResourceModule.gCaption1);
+				string message = ResourceModule.gMessage57 + "\r\n" + ResourceModule.gMessage72;
+				CommonModule.DisplayError(this, message, ResourceModule.gCaption1);
 			}
 
 			if (CommonModule.m_XLDeviceInfo[DeviceIndex].DeviceType == 0 | CommonModule.m_XLDeviceInfo[DeviceIndex].DeviceType == 2)
@@ -220,28 +220,28 @@ namespace itpak
 					{
 						if (CommonModule.m_XLDeviceInfo[cnt].DeviceType == 99)
 						{
-							CommonModule.DATETIME_DEVICEDATA cooked = default(CommonModule.DATETIME_DEVICEDATA);
-							cooked.DeviceID = CommonModule.m_XLDeviceInfo[cnt].DeviceID[0];
+							CommonModule.DATETIME_DEVICEDATA dateTimeDevice = default(CommonModule.DATETIME_DEVICEDATA);
+							dateTimeDevice.DeviceID = CommonModule.m_XLDeviceInfo[cnt].DeviceID[0];
 							if ((CommonModule.m_XLDeviceInfo[cnt].DeviceID[0].Substring(0, 2) ?? "") == "IT")
 							{
-								cooked.Type = "ITN";
+								dateTimeDevice.Type = "ITN";
 							}
 							else if ((CommonModule.m_XLDeviceInfo[cnt].DeviceID[0].Substring(0, 2) ?? "") == "UW")
 							{
-								cooked.Type = "UWR";
+								dateTimeDevice.Type = "UWR";
 							}
 							else if ((CommonModule.m_XLDeviceInfo[cnt].DeviceID[0].Substring(0, 2) ?? "") == "DP")
 							{
-								cooked.Type = "DP1";
+								dateTimeDevice.Type = "DP1";
 							}
-							cooked.GroupID = CommonModule.m_XLDeviceInfo[cnt].UWaveGroupID[0];
-							cooked.UWaveTChannel = CommonModule.m_XLDeviceInfo[cnt].UWaveTChannel[0];
-							cooked.UWaveTDeviceID = CommonModule.m_XLDeviceInfo[cnt].UWaveTDeviceID[0];
-							cooked.UWaveTDriveMode = CommonModule.m_XLDeviceInfo[cnt].UWaveTDriveMode[0];
-							cooked.AssignDataTimeIndex = CommonModule.m_XLDeviceInfo[cnt].AssignDataTime;
-							cooked.StartRange = CommonModule.m_XLDeviceInfo[cnt].StartRange;
-							cooked.EndRange = CommonModule.m_XLDeviceInfo[cnt].EndRange;
-							withoutNullList.Add(cooked);
+							dateTimeDevice.GroupID = CommonModule.m_XLDeviceInfo[cnt].UWaveGroupID[0];
+							dateTimeDevice.UWaveTChannel = CommonModule.m_XLDeviceInfo[cnt].UWaveTChannel[0];
+							dateTimeDevice.UWaveTDeviceID = CommonModule.m_XLDeviceInfo[cnt].UWaveTDeviceID[0];
+							dateTimeDevice.UWaveTDriveMode = CommonModule.m_XLDeviceInfo[cnt].UWaveTDriveMode[0];
+							dateTimeDevice.AssignDataTimeIndex = CommonModule.m_XLDeviceInfo[cnt].AssignDataTime;
+							dateTimeDevice.StartRange = CommonModule.m_XLDeviceInfo[cnt].StartRange;
+							dateTimeDevice.EndRange = CommonModule.m_XLDeviceInfo[cnt].EndRange;
+							withoutNullList.Add(dateTimeDevice);
 						}
 						cnt += 1;
 					}
@@ -472,61 +472,61 @@ namespace itpak
 			{
 				if (CommonModule.m_XLDeviceInfo[cnt].DeviceType == 99)
 				{
-					CommonModule.DATETIME_DEVICEDATA cooked = default(CommonModule.DATETIME_DEVICEDATA);
-					cooked.DeviceID = CommonModule.m_XLDeviceInfo[cnt].DeviceID[0];
+					CommonModule.DATETIME_DEVICEDATA dateTimeDevice = default(CommonModule.DATETIME_DEVICEDATA);
+					dateTimeDevice.DeviceID = CommonModule.m_XLDeviceInfo[cnt].DeviceID[0];
 					if ((CommonModule.m_XLDeviceInfo[cnt].DeviceID[0].Substring(0, 2) ?? "") == "IT")
 					{
-						cooked.Type = "ITN";
+						dateTimeDevice.Type = "ITN";
 					}
 					else if ((CommonModule.m_XLDeviceInfo[cnt].DeviceID[0].Substring(0, 2) ?? "") == "UW")
 					{
-						cooked.Type = "UWR";
+						dateTimeDevice.Type = "UWR";
 					}
 					else if ((CommonModule.m_XLDeviceInfo[cnt].DeviceID[0].Substring(0, 2) ?? "") == "DP")
 					{
-						cooked.Type = "DP1";
+						dateTimeDevice.Type = "DP1";
 					}
-					cooked.GroupID = CommonModule.m_XLDeviceInfo[cnt].UWaveGroupID[0];
-					cooked.UWaveTChannel = CommonModule.m_XLDeviceInfo[cnt].UWaveTChannel[0];
-					cooked.UWaveTDeviceID = CommonModule.m_XLDeviceInfo[cnt].UWaveTDeviceID[0];
-					cooked.UWaveTDriveMode = CommonModule.m_XLDeviceInfo[cnt].UWaveTDriveMode[0];
-					cooked.AssignDataTimeIndex = CommonModule.m_XLDeviceInfo[cnt].AssignDataTime;
-					cooked.StartRange = CommonModule.m_XLDeviceInfo[cnt].StartRange;
-					cooked.EndRange = CommonModule.m_XLDeviceInfo[cnt].EndRange;
-					cooked.AssignDataTimeStartRange = CommonModule.m_XLDeviceInfo[CommonModule.m_XLDeviceInfo[cnt].AssignDataTime - 1].StartRange;
-					cooked.AssignDataTimeEndRange = CommonModule.m_XLDeviceInfo[CommonModule.m_XLDeviceInfo[cnt].AssignDataTime - 1].EndRange;
-					withoutNullList.Add(cooked);
+					dateTimeDevice.GroupID = CommonModule.m_XLDeviceInfo[cnt].UWaveGroupID[0];
+					dateTimeDevice.UWaveTChannel = CommonModule.m_XLDeviceInfo[cnt].UWaveTChannel[0];
+					dateTimeDevice.UWaveTDeviceID = CommonModule.m_XLDeviceInfo[cnt].UWaveTDeviceID[0];
+					dateTimeDevice.UWaveTDriveMode = CommonModule.m_XLDeviceInfo[cnt].UWaveTDriveMode[0];
+					dateTimeDevice.AssignDataTimeIndex = CommonModule.m_XLDeviceInfo[cnt].AssignDataTime;
+					dateTimeDevice.StartRange = CommonModule.m_XLDeviceInfo[cnt].StartRange;
+					dateTimeDevice.EndRange = CommonModule.m_XLDeviceInfo[cnt].EndRange;
+					dateTimeDevice.AssignDataTimeStartRange = CommonModule.m_XLDeviceInfo[CommonModule.m_XLDeviceInfo[cnt].AssignDataTime - 1].StartRange;
+					dateTimeDevice.AssignDataTimeEndRange = CommonModule.m_XLDeviceInfo[CommonModule.m_XLDeviceInfo[cnt].AssignDataTime - 1].EndRange;
+					withoutNullList.Add(dateTimeDevice);
 				}
 				cnt += 1;
 			}
 
 			if (nIndex > -1)
 			{
-				CommonModule.XLDEVICEINFO_LIST calcitem = default(CommonModule.XLDEVICEINFO_LIST);
-				calcitem.AssignDataTime = CommonModule.m_XLDeviceInfo[nIndex].AssignDataTime;
-				calcitem.DeviceType = CommonModule.m_XLDeviceInfo[nIndex].DeviceType;
-				calcitem.DeviceIDCount = CommonModule.m_XLDeviceInfo[nIndex].DeviceIDCount;
-				calcitem.DeviceID = (string[])CommonModule.m_XLDeviceInfo[nIndex].DeviceID.Clone();
-				calcitem.TextData = (string[])CommonModule.m_XLDeviceInfo[nIndex].TextData.Clone();
-				calcitem.StartRange = CommonModule.m_XLDeviceInfo[nIndex].StartRange;
-				calcitem.EndRange = CommonModule.m_XLDeviceInfo[nIndex].EndRange;
-				SetPrepareMeasureInfoToXdeviceX(ref calcitem, CommonModule.m_XLDeviceInfo[nIndex]);
-				calcitem.UWaveGroupID = new int[1];
-				calcitem.UWaveTChannel = new string[1];
-				calcitem.UWaveTDeviceID = new string[1];
-				calcitem.UWaveTDriveMode = new int[1];
-				calcitem.UWaveGroupID[0] = CommonModule.m_XLDeviceInfo[nIndex].UWaveGroupID[0];
-				calcitem.UWaveTChannel[0] = CommonModule.m_XLDeviceInfo[nIndex].UWaveTChannel[0];
-				calcitem.UWaveTDeviceID[0] = CommonModule.m_XLDeviceInfo[nIndex].UWaveTDeviceID[0];
-				calcitem.UWaveTDriveMode[0] = CommonModule.m_XLDeviceInfo[nIndex].UWaveTDriveMode[0];
+				CommonModule.XLDEVICEINFO_LIST movedItem = default(CommonModule.XLDEVICEINFO_LIST);
+				movedItem.AssignDataTime = CommonModule.m_XLDeviceInfo[nIndex].AssignDataTime;
+				movedItem.DeviceType = CommonModule.m_XLDeviceInfo[nIndex].DeviceType;
+				movedItem.DeviceIDCount = CommonModule.m_XLDeviceInfo[nIndex].DeviceIDCount;
+				movedItem.DeviceID = (string[])CommonModule.m_XLDeviceInfo[nIndex].DeviceID.Clone();
+				movedItem.TextData = (string[])CommonModule.m_XLDeviceInfo[nIndex].TextData.Clone();
+				movedItem.StartRange = CommonModule.m_XLDeviceInfo[nIndex].StartRange;
+				movedItem.EndRange = CommonModule.m_XLDeviceInfo[nIndex].EndRange;
+				SetPrepareMeasureInfoToXdeviceX(ref movedItem, CommonModule.m_XLDeviceInfo[nIndex]);
+				movedItem.UWaveGroupID = new int[1];
+				movedItem.UWaveTChannel = new string[1];
+				movedItem.UWaveTDeviceID = new string[1];
+				movedItem.UWaveTDriveMode = new int[1];
+				movedItem.UWaveGroupID[0] = CommonModule.m_XLDeviceInfo[nIndex].UWaveGroupID[0];
+				movedItem.UWaveTChannel[0] = CommonModule.m_XLDeviceInfo[nIndex].UWaveTChannel[0];
+				movedItem.UWaveTDeviceID[0] = CommonModule.m_XLDeviceInfo[nIndex].UWaveTDeviceID[0];
+				movedItem.UWaveTDriveMode[0] = CommonModule.m_XLDeviceInfo[nIndex].UWaveTDriveMode[0];
 				CommonModule.m_XLDeviceInfo.RemoveAt(nIndex);
 				if (nDirection == 0)
 				{
-					CommonModule.m_XLDeviceInfo.Insert(nIndex - 1, calcitem);
+					CommonModule.m_XLDeviceInfo.Insert(nIndex - 1, movedItem);
 				}
 				else
 				{
-					CommonModule.m_XLDeviceInfo.Insert(nIndex + 1, calcitem);
+					CommonModule.m_XLDeviceInfo.Insert(nIndex + 1, movedItem);
 				}
 			}
 			int i = -1;
@@ -555,20 +555,20 @@ namespace itpak
 					}
 					if (rep_cnt > -1)
 					{
-						CommonModule.DATETIME_DEVICEDATA cooked = default(CommonModule.DATETIME_DEVICEDATA);
-						cooked.DeviceID = withoutNullList[i].DeviceID;
-						cooked.Type = withoutNullList[i].Type;
-						cooked.GroupID = withoutNullList[i].GroupID;
-						cooked.UWaveTChannel = withoutNullList[i].UWaveTChannel;
-						cooked.UWaveTDeviceID = withoutNullList[i].UWaveTDeviceID;
-						cooked.UWaveTDriveMode = withoutNullList[i].UWaveTDriveMode;
-						cooked.StartRange = withoutNullList[i].StartRange;
-						cooked.EndRange = withoutNullList[i].EndRange;
-						cooked.AssignDataTimeIndex = rep_cnt + 1;
-						cooked.AssignDataTimeStartRange = withoutNullList[i].AssignDataTimeStartRange;
-						cooked.AssignDataTimeEndRange = withoutNullList[i].AssignDataTimeEndRange;
+						CommonModule.DATETIME_DEVICEDATA dateTimeDevice = default(CommonModule.DATETIME_DEVICEDATA);
+						dateTimeDevice.DeviceID = withoutNullList[i].DeviceID;
+						dateTimeDevice.Type = withoutNullList[i].Type;
+						dateTimeDevice.GroupID = withoutNullList[i].GroupID;
+						dateTimeDevice.UWaveTChannel = withoutNullList[i].UWaveTChannel;
+						dateTimeDevice.UWaveTDeviceID = withoutNullList[i].UWaveTDeviceID;
+						dateTimeDevice.UWaveTDriveMode = withoutNullList[i].UWaveTDriveMode;
+						dateTimeDevice.StartRange = withoutNullList[i].StartRange;
+						dateTimeDevice.EndRange = withoutNullList[i].EndRange;
+						dateTimeDevice.AssignDataTimeIndex = rep_cnt + 1;
+						dateTimeDevice.AssignDataTimeStartRange = withoutNullList[i].AssignDataTimeStartRange;
+						dateTimeDevice.AssignDataTimeEndRange = withoutNullList[i].AssignDataTimeEndRange;
 						withoutNullList.RemoveAt(i);
-						withoutNullList.Insert(i, cooked);
+						withoutNullList.Insert(i, dateTimeDevice);
 					}
 				}
 				cnt += 1;

@@ -2488,9 +2488,9 @@ namespace itpak
                     CommonModule.DisplayError(this, string.Format(ResourceModule.gErrMessage3, label_kousaDn.Text), ResourceModule.gCaption1);
                     return false;
                 }
-                string itake = Solronix.CommonModuleHelper.ConvertCulturetToStanDard(textBox_kousaUp.Text, "KousaP1Up");
-                string dattake = Solronix.CommonModuleHelper.ConvertCulturetToStanDard(textBox_kousaDn.Text, "KousaP1Dn");
-                if (!checker.IsBigSmallNumber(itake, dattake))
+                string upperValue = Solronix.CommonModuleHelper.ConvertCulturetToStanDard(textBox_kousaUp.Text, "KousaP1Up");
+                string lowerValue = Solronix.CommonModuleHelper.ConvertCulturetToStanDard(textBox_kousaDn.Text, "KousaP1Dn");
+                if (!checker.IsBigSmallNumber(upperValue, lowerValue))
                 {
                     textBox_kousaUp.Focus();
                     CommonModule.DisplayError(this, ResourceModule.gErrMessage4, ResourceModule.gCaption1);
