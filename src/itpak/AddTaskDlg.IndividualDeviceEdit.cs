@@ -21,7 +21,6 @@ namespace itpak
             if (listview_IndividualDevice.SelectedItems.Count < 1)
                 return;
 
-            int i;
             bool blRet = false;
             string Message;
             int n = listview_IndividualDevice.SelectedItems[0].Index;
@@ -50,25 +49,7 @@ namespace itpak
                 CommonModule.DisplayError(this, Message, ResourceModule.gCaption1);
             }
 
-            if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 0)
-            {
-                CommonModule.SetITDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[0], false);
-            }
-            else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 1)
-            {
-                var _a1 = Information.UBound(CommonModule.m_IndividualDeviceInfo[n].DeviceID, 1);
-                for (i = 0; i <= _a1; i++)
-                    CommonModule.SetFSWDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[i], false);
-            }
-            else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 10)
-            {
-                CommonModule.SetUWaveTDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].UWaveGroupID[0], int.Parse(CommonModule.m_IndividualDeviceInfo[n].UWaveTChannel[0]), false);
-            }
-            else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 20)
-            {
-                //Dual PU Unit
-                CommonModule.SetDP1DeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[0], false);
-            }
+            SetIndividualDeviceUsed(n, false);
 
             bool blIT = false;
             bool blFSW = false;
@@ -105,25 +86,7 @@ namespace itpak
                 }
                 else
                 {
-                    if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 0)
-                    {
-                        CommonModule.SetITDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[0], true);
-                    }
-                    else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 1)
-                    {
-                        var _a3 = Information.UBound(CommonModule.m_IndividualDeviceInfo[n].DeviceID, 1);
-                        for (i = 0; i <= _a3; i++)
-                            CommonModule.SetFSWDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[i], true);
-                    }
-                    else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 10)
-                    {
-                        CommonModule.SetUWaveTDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].UWaveGroupID[0], int.Parse(CommonModule.m_IndividualDeviceInfo[n].UWaveTChannel[0]), true);
-                    }
-                    else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 20)
-                    {
-                        //Dual PU Unit
-                        CommonModule.SetDP1DeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[0], true);
-                    }
+                    SetIndividualDeviceUsed(n, true);
                 }
 
                 this.TopMost = true;
@@ -132,30 +95,39 @@ namespace itpak
             }
             else
             {
-                if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 0)
-                {
-                    CommonModule.SetITDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[0], true);
-                }
-                else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 1)
-                {
-                    var _a4 = Information.UBound(CommonModule.m_IndividualDeviceInfo[n].DeviceID, 1);
-                    for (i = 0; i <= _a4; i++)
-                        CommonModule.SetFSWDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[i], true);
-                }
-                else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 10)
-                {
-                    CommonModule.SetUWaveTDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].UWaveGroupID[0], int.Parse(CommonModule.m_IndividualDeviceInfo[n].UWaveTChannel[0]), true);
-                }
-                else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 20)
-                {
-                    //Dual PU Unit
-                    CommonModule.SetDP1DeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[0], true);
-                }
+                SetIndividualDeviceUsed(n, true);
                 Message = ResourceModule.gMessage4 + "\r\n" + ResourceModule.gMessage77;
                 CommonModule.DisplayError(this, Message, ResourceModule.gCaption1);
                 return;
             }
 
+        }
+
+        /// <summary>
+        /// Marks the devices of individual entry n used or unused: its unit, all its foot
+        /// switches, its wireless channel or its Dual PU unit.
+        /// </summary>
+        private void SetIndividualDeviceUsed(int n, bool bUsed)
+        {
+            if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 0)
+            {
+                CommonModule.SetITDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[0], bUsed);
+            }
+            else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 1)
+            {
+                var nLast = Information.UBound(CommonModule.m_IndividualDeviceInfo[n].DeviceID, 1);
+                for (int i = 0; i <= nLast; i++)
+                    CommonModule.SetFSWDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[i], bUsed);
+            }
+            else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 10)
+            {
+                CommonModule.SetUWaveTDeviceUsed(CommonModule.m_IndividualDeviceInfo[n].UWaveGroupID[0], int.Parse(CommonModule.m_IndividualDeviceInfo[n].UWaveTChannel[0]), bUsed);
+            }
+            else if (CommonModule.m_IndividualDeviceInfo[n].DeviceType == 20)
+            {
+                //Dual PU Unit
+                CommonModule.SetDP1DeviceUsed(CommonModule.m_IndividualDeviceInfo[n].DeviceID[0], bUsed);
+            }
         }
 
         private void listview_IndividualDevice_SelectedIndexChanged(System.Object sender, System.EventArgs e)
