@@ -264,6 +264,40 @@ namespace itpak.Tests
             LoadProject(book, "Sheet1", "B2", "5B");
             Assert.Equal(4, m_form.PrepareTaskInfo(0, ref errBook, ref errSheet, 1));
         }
+
+        // A run protects the sheet of every task, and of every device of an individual task,
+        // and turns Excel's AutoRecover off, also when a task starts; when the user may edit
+        // again, AutoRecover is as it was.
+        [Fact]
+        public void ARunProtectsEveryTasksSheetAndGivesAutoRecoverBack()
+        {
+            string book = NewBook("run.xlsx");
+            Assert.Equal(0, m_form.OpenWorkBook(book));
+            dynamic excel = m_form.m_oExcel;
+            CommonModule.m_nTaskProcess = 0;
+            var tasks = new[]
+            {
+                new CommonModule.GROUP_DATA { ExcelBookName = new[] { book }, ExcelSheetName = new[] { "Sheet1" } },
+                new CommonModule.GROUP_DATA { ExcelBookName = new[] { book }, ExcelSheetName = new[] { "Sheet2" } },
+            };
+            var individualTask = new CommonModule.GROUP_DATA
+            {
+                TaskType = 2, DeviceCount = 2, ExcelBookName = new[] { book, book }, ExcelSheetName = new[] { "Sheet1", "Sheet2" }
+            };
+            foreach (var groups in new[] { tasks, new[] { individualTask } })
+            {
+                CommonModule.m_GroupDataList = groups;
+                Assert.True(m_form.IsEnableExcelControl(false));
+                Assert.True(m_form.IsEnableExcelControl(false));
+                m_form.m_oBook.Save();
+                Assert.Contains("sheet\tSheet1\t1\t", ReadText(book));
+                Assert.Contains("sheet\tSheet2\t1\t", ReadText(book));
+                Assert.False((bool)excel.AutoRecover.Enabled);
+
+                Assert.True(m_form.IsEnableExcelControl(true));
+                Assert.True((bool)excel.AutoRecover.Enabled);
+            }
+        }
         #endregion
     }
 }

@@ -47,8 +47,9 @@ namespace itpak
         // 最後に参照したブック名 (ComExcel.ExistBook)
         public string m_bookName;
 
-        // 自動回復の保存 (ComExcel.SetExcelProtect)
-        public bool m_bExcelAutoSave;
+        // 自動回復の保存 (ComExcel.SetExcelProtect): held from the first protection until it is
+        // removed, null while none is held
+        public bool? m_bExcelAutoSave;
         #endregion
 
         // 終了処理中

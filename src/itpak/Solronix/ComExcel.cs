@@ -344,9 +344,13 @@ namespace itpak.Solronix
                 strSheetName = CommonModule.m_GroupDataList[nGroupID].ExcelSheetName[0];
 
                 m_formMain.m_oSheet = m_formMain.m_oExcel.ActiveSheet;
-                // The sheet that is active at the time is unprotected before the target book and
-                // sheet are resolved.
-                m_formMain.m_oSheet.Unprotect();
+                // When protection is removed, the sheet that is active at the time is unprotected
+                // before the target book and sheet are resolved. Not when protecting: it may be
+                // the sheet an earlier group has just protected.
+                if (!bProtect)
+                {
+                    m_formMain.m_oSheet.Unprotect();
+                }
 
                 // 編集対象エクセルがアクティブブックでなければアクティブブックに設定
                 System.IO.FileInfo fi = Microsoft.VisualBasic.FileIO.FileSystem.GetFileInfo(strBookName);
@@ -366,8 +370,9 @@ namespace itpak.Solronix
 
                 if (bProtect)
                 {
-                    // 自動復元を保存
-                    m_formMain.m_bExcelAutoSave = Conversions.ToBoolean(m_formMain.m_oExcel.AutoRecover.Enabled);
+                    // 自動復元を保存: only if none is held, since an earlier group or call of this
+                    // protection has turned it off already
+                    m_formMain.m_bExcelAutoSave = m_formMain.m_bExcelAutoSave ?? Conversions.ToBoolean(m_formMain.m_oExcel.AutoRecover.Enabled);
                     m_formMain.m_oExcel.AutoRecover.Enabled = false;
 
                     // The workbook structure is locked but its windows are not, so windows can
@@ -385,7 +390,8 @@ namespace itpak.Solronix
                     m_formMain.m_oBook.Unprotect();
 
                     // 自動復元を元に戻す
-                    m_formMain.m_oExcel.AutoRecover.Enabled = m_formMain.m_bExcelAutoSave;
+                    m_formMain.m_oExcel.AutoRecover.Enabled = m_formMain.m_bExcelAutoSave ?? m_formMain.m_oExcel.AutoRecover.Enabled;
+                    m_formMain.m_bExcelAutoSave = null;
                 }
 
                 return true;
@@ -426,7 +432,10 @@ namespace itpak.Solronix
                     strSheetName = CommonModule.m_GroupDataList[nGroupID].ExcelSheetName[i];
 
                     m_formMain.m_oSheet = m_formMain.m_oExcel.ActiveSheet;
-                    m_formMain.m_oSheet.Unprotect();
+                    if (!bProtect)
+                    {
+                        m_formMain.m_oSheet.Unprotect();
+                    }
                     System.IO.FileInfo fi = Microsoft.VisualBasic.FileIO.FileSystem.GetFileInfo(strBookName);
 
                     if (ExistBook(fi.Name))
@@ -442,8 +451,8 @@ namespace itpak.Solronix
 
                     if (bProtect)
                     {
-                        // エクセルの自動復元を保存しておく
-                        m_formMain.m_bExcelAutoSave = Conversions.ToBoolean(m_formMain.m_oExcel.AutoRecover.Enabled);
+                        // エクセルの自動復元を保存しておく (only if none is held, as in SetProtectExcel)
+                        m_formMain.m_bExcelAutoSave = m_formMain.m_bExcelAutoSave ?? Conversions.ToBoolean(m_formMain.m_oExcel.AutoRecover.Enabled);
 
                         // 自動復元を停止する
                         m_formMain.m_oExcel.AutoRecover.Enabled = false;
@@ -456,8 +465,11 @@ namespace itpak.Solronix
                     {
                         // Excelファイルの編集禁止を解除
                         m_formMain.m_oSheet.Unprotect();
-                        // In this path AutoRecover is not restored when protection is removed.
                         m_formMain.m_oBook.Unprotect();
+
+                        // 自動復元を元に戻す
+                        m_formMain.m_oExcel.AutoRecover.Enabled = m_formMain.m_bExcelAutoSave ?? m_formMain.m_oExcel.AutoRecover.Enabled;
+                        m_formMain.m_bExcelAutoSave = null;
                     }
                 }
 
