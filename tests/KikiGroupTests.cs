@@ -22,6 +22,17 @@ namespace itpak.Tests
             Assert.NotEqual("edited", group.GetGroupKey(key).ItemList[0].Val);
         }
 
+        // An item's group is found by the item's key; a key that no item holds finds none.
+        [Fact]
+        public void AnItemsGroupIsFoundByItsKeyOrNone()
+        {
+            var group = new KikiGroup();
+            var first = group.GroupList[0];
+
+            Assert.Same(first, group.GetKikiGroupItem(first.ItemList[0].KeyName));
+            Assert.Null(group.GetKikiGroupItem("NoSuchKey"));
+        }
+
         // A number with too many digits for a setting is refused, whether it is typed in or read
         // from a settings file, instead of counting as 0 or stopping the check.
         [Fact]

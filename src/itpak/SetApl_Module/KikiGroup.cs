@@ -186,9 +186,6 @@ namespace itpak.SetApl_Module
             // keyNameで回して探して入手
             foreach (var gItem in GroupList)
             {
-                // ret is set before testing, so with no match this returns the last group, not
-                // null. It is null only when the list is empty.
-                ret = gItem;
                 foreach (var item in gItem.ItemList)
                 {
                     if (item.KeyName.Equals(keyName))
@@ -199,6 +196,8 @@ namespace itpak.SetApl_Module
                 }
                 if (matchFlg)
                 {
+                    // With no match ret stays null.
+                    ret = gItem;
                     break;
                 }
             }
