@@ -446,6 +446,9 @@ namespace itpak.SetApl_Module
             {
                 //エラーログ出力
                 itpak.Solronix.ComLogger.Log.Exception(funcName, ex);
+                // A file whose contents cannot be read (e.g. a value that does not parse, or a
+                // root that is not a dictionary) is refused; nothing of it was applied.
+                result = -121;
             }
             finally
             {
@@ -479,9 +482,9 @@ namespace itpak.SetApl_Module
             try
             {
 
-                // The file is opened with the default read/write access. Any failure to open it,
-                // including a missing file, gives -121 rather than -120.
-                fs = new FileStream(fileName, System.IO.FileMode.Open);
+                // Opened for reading only, so a read-only file can be loaded. Any failure to open
+                // it, including a missing file, gives -121 rather than -120.
+                fs = new FileStream(fileName, System.IO.FileMode.Open, FileAccess.Read);
 
                 //BinaryFormatter で指定した FileStream をデシリアライズ
                 if (this.m_fileItem != null)
@@ -493,7 +496,8 @@ namespace itpak.SetApl_Module
 
                 }
                 // m_fileItem becomes null with result 0 if the root object is an allowed type
-                // other than Dictionary<string, string>.
+                // other than Dictionary<string, string>; ReadKikiInfo then fails on its first key
+                // and gives -121.
                 this.m_fileItem = bf.Deserialize(fs) as Dictionary<string, string>;
 
 
