@@ -674,13 +674,14 @@ namespace MainApl.ViewModels
             // 機器選択画面
             else
             {
-                if (!CheckDeviceInfoForSelectPage())
+                // With no device listed (none connected, or all filtered out) no row is
+                // selected, and there is nothing to choose.
+                if (!CheckDeviceInfoForSelectPage() || PageItem.SelectKikiItemIndex.Value < 0)
                 {
                     return;
                 }
 
-                // Safe only because SetKikiSelect selects row 0 whenever rows exist. An empty list
-                // would make index -1 throw.
+                // SetKikiSelect selects row 0 whenever rows exist.
                 KikiInfoVal kikiIfo = PageItem.ListBoxItems[PageItem.SelectKikiItemIndex.Value];
 
                 string channel = string.Empty;
@@ -1277,8 +1278,9 @@ namespace MainApl.ViewModels
         /// <summary>機器情報 選択内容の変更</summary>
         public void SelectCahange()
         {
-            // The index can be -1 after Init. The count check does not cover that case.
-            if (PageItem.ListBoxItems.Count == 0)
+            // The index is -1 after Init, and when the user takes the selection off the row
+            // (Ctrl+click).
+            if (PageItem.ListBoxItems.Count == 0 || PageItem.SelectKikiItemIndex.Value < 0)
             {
                 return;
             }
