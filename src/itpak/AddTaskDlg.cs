@@ -321,9 +321,7 @@ namespace itpak
                         // EXCEL情報
                         pIndividualDevice.ExcelBookName = CommonModule.m_editGroupDataList[nIndex].ExcelBookName[i2];
                         pIndividualDevice.ExcelSheetName = CommonModule.m_editGroupDataList[nIndex].ExcelSheetName[i2];
-                        // CellRangeStart is taken from CellAssignStart, but CellRangeEnd is taken
-                        // from CellRangeEnd, not CellAssignEnd.
-                        pIndividualDevice.CellRangeStart = CommonModule.m_editGroupDataList[nIndex].CellAssignStart[i2];
+                        pIndividualDevice.CellRangeStart = CommonModule.m_editGroupDataList[nIndex].CellRangeStart[i2];
                         pIndividualDevice.CellRangeEnd = CommonModule.m_editGroupDataList[nIndex].CellRangeEnd[i2];
                         pIndividualDevice.CellDirection = CommonModule.m_editGroupDataList[nIndex].CellDirection[i2];
                         pIndividualDevice.CellOffset = CommonModule.m_editGroupDataList[nIndex].CellOffset[i2];
